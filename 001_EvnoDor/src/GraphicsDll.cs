@@ -40,6 +40,11 @@ namespace EvnoDor
         public abstract void alin_txt(int alignment);
         
         public abstract void set_ctext(int index);
+
+        /// <summary>
+        /// The text colour index that pile_plot sets before each group of text.
+        /// </summary>
+        public int ctext;
        
         public abstract void gtext(double x1, double y1, String str, int mode);
 

@@ -1,7 +1,7 @@
 using System;
 using BELLATIX;
 using System.Windows;
-using GraphicsDll;
+using EvnoDor;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Media.Animation;

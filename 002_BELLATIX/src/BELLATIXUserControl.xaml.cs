@@ -11,7 +11,7 @@ using System.Windows.Xps;
 using System.Windows.Markup;
 using System.Diagnostics;
 
-using VectorGraphics;
+using EvnoDor;
 using Microsoft.DirectX.Direct3D;
 
 namespace BELLATIX

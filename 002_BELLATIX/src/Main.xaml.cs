@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using GraphicsDll;
+using EvnoDor;
 
 using Microsoft.Win32;
 using Microsoft.DirectX;

@@ -520,9 +520,7 @@ namespace BELLATIX
 
         private void Non_liner_Click(object sender, RoutedEventArgs e)
         {
-            // Checking starts at index 3, so the first three entries of pile_length are never
-            // tested for a zero length.
-            for (int i = 3; i < m_PileGroupAnalysisDocuments.pile.numpiles; i++)
+            for (int i = 0; i < m_PileGroupAnalysisDocuments.pile.numpiles; i++)
             {
                 if (m_PileGroupAnalysisDocuments.pile.pile_length[i] == 0)
                 {
@@ -628,7 +626,7 @@ namespace BELLATIX
 
         private void Linear_solve_Click(object sender, RoutedEventArgs e)
         {
-            for (int i = 3; i < m_PileGroupAnalysisDocuments.pile.numpiles; i++)
+            for (int i = 0; i < m_PileGroupAnalysisDocuments.pile.numpiles; i++)
             {
                 if (m_PileGroupAnalysisDocuments.pile.pile_length[i] == 0)
                 {

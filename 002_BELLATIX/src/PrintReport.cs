@@ -339,8 +339,8 @@ namespace BELLATIX
 
                 i = 0;
 
-                // Each pile with a length consumes 45 force records: 11 in the first loop, 33 in
-                // the second and 1 point record. The extra columns give headroom over the 45 *
+                // Each pile with a length consumes 44 force records: 10 in the first loop, 33 in
+                // the second and 1 point record. The extra columns give headroom over the 44 *
                 // numpiles needed.
                 double[,] forc_matrices = new  double [12, 1 + (46 * m_PileGroupAnalysisDocuments.pile.numpiles)];
                 double[,] disp_matrices = new double [6, 1 + (46 * m_PileGroupAnalysisDocuments.pile.numpiles)];
@@ -384,11 +384,11 @@ namespace BELLATIX
                         // across all piles.
                         stressmin = 0.0;
 
-                        for (k = 0; k < 11; k++)
+                        for (k = 0; k < 10; k++)
                         {
-                            // jnum ends as the 1-based index of the pile's 11th element record.
-                            // jnum - 10 at 394 is therefore its first element. For example, with
-                            // records 0 to 10, jnum = 11 and the first element is 1.
+                            // jnum ends as the 1-based index of the pile's 10th shaft element
+                            // record, so jnum - 9 is its first element. For example, with records
+                            // 0 to 9, jnum = 10 and the first element is 1.
                             jnum = Convert.ToInt32(i + 1);
                             force = Utils.GetRecord2D(forc_matrices, i, 12);
                             if (k == 0)
@@ -468,7 +468,7 @@ namespace BELLATIX
                         // Skin friction per unit area is peak times 10 divided by length and
                         // perimeter. For example, a peak of -5 with length 10 and perimeter 2
                         // gives 5 * 10 / 10 / 2 = 2.5 before unit conversion.
-                        sMsg = string.Format(Cescns.scns[126], (j + 1), (jnum - 10), -elem_sum[2] / m_PileGroupAnalysisDocuments.Conv13, elem_sum[3] / cbot, -elem_sum[4] / cbot, elem_sum[5] / cbot, -ctop / m_PileGroupAnalysisDocuments.Conv13, -stressmin * 10 / m_PileGroupAnalysisDocuments.pile.pile_length[j] / m_PileGroupAnalysisDocuments.pile.pile_perimeter / area, elem_max[0] / m_PileGroupAnalysisDocuments.Conv11, elem_max[2] / m_PileGroupAnalysisDocuments.Conv11, elem_max[1] / m_PileGroupAnalysisDocuments.Conv11);
+                        sMsg = string.Format(Cescns.scns[126], (j + 1), (jnum - 9), -elem_sum[2] / m_PileGroupAnalysisDocuments.Conv13, elem_sum[3] / cbot, -elem_sum[4] / cbot, elem_sum[5] / cbot, -ctop / m_PileGroupAnalysisDocuments.Conv13, -stressmin * 10 / m_PileGroupAnalysisDocuments.pile.pile_length[j] / m_PileGroupAnalysisDocuments.pile.pile_perimeter / area, elem_max[0] / m_PileGroupAnalysisDocuments.Conv11, elem_max[2] / m_PileGroupAnalysisDocuments.Conv11, elem_max[1] / m_PileGroupAnalysisDocuments.Conv11);
                         m_FnPrint.fnprint(sMsg);
                     }
                 }
@@ -541,9 +541,8 @@ namespace BELLATIX
 
                 System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo();
                 linesprinted += 1;
-                // The report is expected at deleteT1\ProjectName.rtf, which must agree with where
-                // WriteRTF wrote it.
-                start.FileName = PileGroupAnalysisDocuments.deleteT1 + "\\" + m_PileGroupAnalysisDocuments.ProjectName + ".rtf";
+                // The report is opened at RtfFilePath\ProjectName.rtf, where WriteRTF wrote it.
+                start.FileName = PileGroupAnalysisDocuments.RtfFilePath + "\\" + m_PileGroupAnalysisDocuments.ProjectName + ".rtf";
                     linesprinted += 1;
                 // Shell execute opens the file with whatever program is registered for .rtf.
                 start.UseShellExecute = true;

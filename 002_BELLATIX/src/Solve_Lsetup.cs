@@ -1,16 +1,25 @@
-using BELLATIX.Graphics;
+using EvnoDor;
 using System;
+using System.Collections.Generic;
 
 namespace BELLATIX
 {
     public class Solve_Lsetup
     {
         private ninfo node;
-        private nd_loads loads;
+        public nd_loads loads;
         private elinfo elem;
         private gp_mat mat;
         private gp_prop prop;
-        private options stopt;
+        public options stopt;
+
+        /// <summary>
+        /// The model that lsetup builds, each record kept under its number.
+        /// </summary>
+        public SortedDictionary<int, ninfo> nodes = new SortedDictionary<int, ninfo>();
+        public SortedDictionary<int, elinfo> elems = new SortedDictionary<int, elinfo>();
+        public SortedDictionary<int, gp_mat> mats = new SortedDictionary<int, gp_mat>();
+        public SortedDictionary<int, gp_prop> props = new SortedDictionary<int, gp_prop>();
 
         private PileGroupAnalysisDocuments m_PileGroupAnalysisDocuments;
         private CFnPrint m_FnPrint;
@@ -47,7 +56,7 @@ namespace BELLATIX
 
             /*    Set up the node data     */
 
-            node = null;
+            node = nodes[1] = new ninfo();
             node.active = (short)-1;
             ymin = 1.0e+10;
             ymax = -ymin;
@@ -81,7 +90,7 @@ namespace BELLATIX
                     for (j = 0; j < 11; ++j)
                     {
                         /*      nodes along centerline */
-                        node = null;
+                        node = nodes[nn + j * 4] = new ninfo();
                         node.active = 1;
                         // Centerline node for station j. mx/my/mz hold the offset from the pile
                         // head built up along the rotated axis (rot row 2).
@@ -103,9 +112,9 @@ namespace BELLATIX
                             node.code[2] = 2L;
                             if (m_PileGroupAnalysisDocuments.pile.fixed_top[0] == 'Y')
                             {
-                                node.code[0] = 2L;
-                                node.code[1] = 2L;
-                                node.code[2] = 2L;
+                                node.code[3] = 2L;
+                                node.code[4] = 2L;
+                                node.code[5] = 2L;
                             }
                         }
                         else if (j == 10)
@@ -148,7 +157,7 @@ namespace BELLATIX
                             }
                         }
                         /*      Extra nodes in 2 direction  */
-                        node = null;
+                        node = nodes[nn + j * 4 + 1] = new ninfo();
                         node.active = 1;
                         node.xyz[0] = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i] + mx + 10.0 * rot[1, 0];
                         node.xyz[1] = m_PileGroupAnalysisDocuments.pile.pile_xyz[1, i] + my + 10.0 * rot[1, 1];
@@ -160,7 +169,7 @@ namespace BELLATIX
                         node.code[4] = 1L;
                         node.code[5] = 1L;
                         /*      Extra nodes in 1 direction  */
-                        node = null;
+                        node = nodes[nn + j * 4 + 2] = new ninfo();
                         node.active = 1;
                         node.xyz[0] = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i] + mx + 10.0 * rot[0, 0];
                         node.xyz[1] = m_PileGroupAnalysisDocuments.pile.pile_xyz[1, i] + my + 10.0 * rot[0, 1];
@@ -172,7 +181,7 @@ namespace BELLATIX
                         node.code[4] = 1L;
                         node.code[5] = 1L;
                         /*      Extra nodes in 3 direction  */
-                        node = null;
+                        node = nodes[nn + j * 4 + 3] = new ninfo();
                         node.active = 1;
                         node.xyz[0] = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i] + mx + 10.0 * rot[2, 0];
                         node.xyz[1] = m_PileGroupAnalysisDocuments.pile.pile_xyz[1, i] + my + 10.0 * rot[2, 1];
@@ -194,7 +203,7 @@ namespace BELLATIX
                     mx += 10.0 * rot[2, 0] - deltax;
                     my += 10.0 * rot[2, 1] - deltay;
                     mz += 10.0 * rot[2, 2] - deltaz;
-                    node = null;
+                    node = nodes[nn + 44] = new ninfo();
                     node.active = 1;
                     node.xyz[0] = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i] + mx;
                     node.xyz[1] = m_PileGroupAnalysisDocuments.pile.pile_xyz[1, i] + my;
@@ -209,7 +218,7 @@ namespace BELLATIX
             }
 
             // Node at the resultant force point, created after all pile nodes.
-            node = null;
+            node = nodes[2] = new ninfo();
             node.active = 1;
             node.xyz[0] = m_PileGroupAnalysisDocuments.pile.force_cg[0];
             node.xyz[1] = m_PileGroupAnalysisDocuments.pile.force_cg[1];
@@ -242,7 +251,7 @@ namespace BELLATIX
                     // step by 4.
                     for (j = 0; j < 10; ++j)
                     {
-                        elem = null;
+                        elem = elems[ne] = new elinfo();
                         elem.active = 1;
                         elem.group = 1;
                         elem.grp.group1.nodes[0] = nn + j * 4;
@@ -262,7 +271,7 @@ namespace BELLATIX
                         /*      loop for each pl section  */
 
                         /*               Along x   n1-n+1-n+2                         */
-                        elem = null;
+                        elem = elems[ne] = new elinfo();
                         elem.active = 1;
                         // A nonzero mode switches the spring elements from group 3 to group 8. The
                         // spring properties below switch the same way, so the two must stay
@@ -275,7 +284,7 @@ namespace BELLATIX
                         ++ne;
 
                         /*               Along y                                        */
-                        elem = null;
+                        elem = elems[ne] = new elinfo();
                         elem.active = 1;
                         elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
                         elem.grp.group1_9.nodes[0] = nn + j * 4;
@@ -285,7 +294,7 @@ namespace BELLATIX
                         ++ne;
 
                         /*               Along z                                        */
-                        elem = null;
+                        elem = elems[ne] = new elinfo();
                         elem.active = 1;
                         elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
                         elem.grp.group1_9.nodes[0] = nn + j * 4;
@@ -298,11 +307,11 @@ namespace BELLATIX
                     // closing node 4 numbers later.
                     j = 10;
                     /*            Core nodes connector n10-n11                */
-                    elem = null;
+                    elem = elems[ne] = new elinfo();
                     elem.active = 1;
                     elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
-                    elem.grp.group1.nodes[0] = nn + j * 4;
-                    elem.grp.group1.nodes[1] = nn + (j + 1) * 4;
+                    elem.grp.group1_9.nodes[0] = nn + j * 4;
+                    elem.grp.group1_9.nodes[1] = nn + (j + 1) * 4;
                     elem.prop_id = ng++;
                     elem.mat_id = 2;
                     ++ne;
@@ -311,16 +320,18 @@ namespace BELLATIX
 
             /*    Set Up The Property Types  */
 
-            mat = null;
+            mat = mats[1] = new gp_mat();
             mat.active = 1;
             mat.desg = string.Format("({0})", "Pile Shaft");
             mat.modulus = m_PileGroupAnalysisDocuments.pile.pile_emod;
             mat.poisson = 0.25;
+            mat = mats[2] = new gp_mat();
+            mat.active = 1;
             mat.desg = string.Format("({0})", "Soil Springs");
             mat.modulus = 1.0e+06;
             mat.poisson = 0.0;
 
-            prop = null;
+            prop = props[1] = new gp_prop();
             prop.active = 1;
             prop.group = 1;
             prop.desg = string.Format("({0})", "Pile Shaft");
@@ -367,7 +378,7 @@ namespace BELLATIX
 
                     /* Properties for springs that act toward the surface */
 
-                    prop = null;
+                    prop = new gp_prop();
                     prop.active = 1;
                     prop.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
 
@@ -420,7 +431,7 @@ namespace BELLATIX
                         // Yield force is xmax times the stiffness, the same in both directions.
                         prop.prop[1] = prop.prop[3] = m_PileGroupAnalysisDocuments.pile.xmax * stiff;  /*            Overload capacity   */
                         prop.prop[2] = prop.prop[4] = 1.0e+60; /*    Infinite added load          */
-                        ++ng;
+                        keepProp(ng++);
 
                         /*      For lateral    */
                         stiff = z * dz * m_PileGroupAnalysisDocuments.pile.pile_depth;
@@ -428,7 +439,7 @@ namespace BELLATIX
                         prop.prop[0] = 10.0 * stiff / 1.0e+06 / m_PileGroupAnalysisDocuments.pile.lateral_reduct_fact;
                         prop.prop[1] = prop.prop[3] = m_PileGroupAnalysisDocuments.pile.xmax * stiff;  /*            Overload capacity   */
                         prop.prop[2] = prop.prop[4] = 1.0e+60; /*    Infinite added load          */
-                        ++ng;
+                        keepProp(ng++);
 
                         /* Vertical Springs along skin in 3 direction */
                         /*  Sdt Soil to Pile Stiff lb/in^3 * 1000lb/kip * Def Lib(in) * Perimeter * length */
@@ -459,7 +470,7 @@ namespace BELLATIX
                             prop.prop[1] = prop.prop[3] = 1.0e+30;   /*   1e+30 is the same as Infinite */
                         }
                         prop.prop[2] = prop.prop[4] = 1.0e+60;  /*    Infinite added load at overload */
-                        ++ng;
+                        keepProp(ng++);
                     }
                     /*      Spring Properties at point   */
                     //lbs/in3 *100 ksi/psi * in^2  
@@ -471,12 +482,12 @@ namespace BELLATIX
                     prop.prop[1] = 1.0e+30;  /*   1e+30 is the same as Infinite */
                     prop.prop[3] = 0.0;      /*   Compression only */
                     prop.prop[2] = prop.prop[4] = 1.0e+60;  /*    Infinite added load at overload */
-                    ++ng;
+                    keepProp(ng++);
                 }
             }
 
             /*      Options   */
-            stopt = null;
+            stopt = new options();
             stopt.echo = string.Format("({0})", "Y");
             stopt.prn_cases = string.Format("({0})", "");
             stopt.prn_comb = string.Format("({0})", "1");
@@ -503,6 +514,15 @@ namespace BELLATIX
             stopt.reacts[0, 0] = string.Format("2-{0:D}", 1 + 45 * m_PileGroupAnalysisDocuments.pile.numpiles);
 
             return 1;
+        }
+
+        /// <summary>
+        /// Keeps the spring property record under number n and starts the next one from a copy.
+        /// </summary>
+        private void keepProp(int n)
+        {
+            props[n] = prop;
+            prop = new gp_prop { active = prop.active, group = prop.group, prop = (double[])prop.prop.Clone() };
         }
 
         /// <summary>

@@ -98,6 +98,20 @@ namespace BELLATIX.Tests
         }
 
         [Fact]
+        public void PileFixedAtTopTurnsWithTheCap()
+        {
+            PileGroupAnalysisDocuments doc = Open();
+            doc.pile.forces[0] = 20000;
+            doc.pile.fixed_top = "Y";
+            Assert.True(Solve(0));
+            Assert.Equal(Displacement(2)[3..], Displacement(3)[3..]);
+
+            doc.pile.fixed_top = "N";
+            Assert.True(Solve(0));
+            Assert.NotEqual(Displacement(2)[5], Displacement(3)[5], 6);
+        }
+
+        [Fact]
         public void ModelWithoutSolutionIsReported()
         {
             PileGroupAnalysisDocuments doc = Open();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace BELLATIX.Tests
@@ -35,6 +36,23 @@ namespace BELLATIX.Tests
             Assert.Contains("2", texts);
             Assert.Contains("3", texts);
             Assert.DoesNotContain("4", texts);
+        }
+
+        [Fact]
+        public void ZeroSweepArcAndFlatAxesFinish()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "shapes.dxf");
+            EvnoDor.DFX dxf = new EvnoDor.DFX(file);
+            int h = 0, v = 0;
+            dxf.opnwk(ref h, ref v);
+            dxf.calc_sc(-2, -2, 2, 2);
+
+            // A zero sweep from angle zero is a full circle; flat axes draw their x ticks only.
+            Assert.True(Task.Run(() => dxf.arc(0, 0, 0, 0, 1, 255, 0, 0, 0)).Wait(10000), "arc did not finish");
+            Assert.True(Task.Run(() => dxf.axes(-2, 0, 2, 0)).Wait(10000), "axes did not finish");
+            dxf.clswk();
+
+            Assert.True(System.Array.FindAll(File.ReadAllLines(file), line => line == "LINE").Length > 100);
         }
     }
 }

@@ -232,15 +232,17 @@ namespace EvnoDor
 
         #region Lines
         /// <summary>
-        /// Maps a world segment to the page and writes it. Like DirectXGraphics it does not clip,
-        /// skips a segment shorter than 0.0001 in both directions, and returns false with no open
-        /// file (its "no device" case).
+        /// Maps a world segment to the page, trims it to the clip bounds and writes it. Like
+        /// DirectXGraphics it skips a segment shorter than 0.0001 in both directions or wholly
+        /// outside the clip bounds, and returns false with no open file (its "no device" case).
         /// </summary>
         public override bool pline(double x1, double y1, double x2, double y2)
         {
             if (Math.Abs(x1 - x2) < .0001 && Math.Abs(y1 - y2) < .0001) return true;
             if (writer == null) return false;
-            return _line(mapx(x1), mapy(y1), mapx(x2), mapy(y2));
+            x1 = mapx(x1); y1 = mapy(y1); x2 = mapx(x2); y2 = mapy(y2);
+            if (!clip(ref x1, ref y1, ref x2, ref y2, clipxmin, clipymin, clipxmax, clipymax)) return true;
+            return _line(x1, y1, x2, y2);
         }
 
         /// <summary>
@@ -269,7 +271,7 @@ namespace EvnoDor
         /// <summary>
         /// Draws the arc as chords through LineWithThickness, exactly as DirectXGraphics.arc:
         /// counter-clockwise from begang in steps of sweep x 2pi/1000, so about 160 chords
-        /// whatever the sweep.
+        /// whatever the sweep; an end angle near zero gives a full circle.
         /// </summary>
         public override void arc(double x1, double y1, double begang, double incang, double rad, int alpha, int clr1, int clr2, int clr3)
         {
@@ -280,7 +282,10 @@ namespace EvnoDor
             double lastang = incang * 2 * Math.PI / 1000;
             incang += begang;
             if (Math.Abs(incang) < .0001)
+            {
                 incang = 2 * Math.PI;
+                lastang = (incang - begang) * 2 * Math.PI / 1000;
+            }
 
             double curang, curx, cury, mmtemp;
             double lastx = x1 + rad * Math.Cos(begang);
@@ -318,7 +323,8 @@ namespace EvnoDor
         }
 
         /// <summary>
-        /// As DirectXGraphics.axes, which always uses 4 divisions on the y axis.
+        /// As DirectXGraphics.axes, which always uses 4 divisions on the y axis and draws no y tick
+        /// when both y limits are zero.
         /// </summary>
         public override void axes(double x_min, double y_min, double x_max, double y_max)
         {
@@ -326,11 +332,11 @@ namespace EvnoDor
             alin_txt(4);
             pline(x_min, 0, x_max, 0);
             for (int i = 0; i < 10; i++)
-                pline(i * (x_max - x_min) / 10, -.02f * y_max, i * (x_max - x_min) / 10, .02f * y_max);
+                pline(x_min + i * (x_max - x_min) / 10, -.02f * y_max, x_min + i * (x_max - x_min) / 10, .02f * y_max);
 
             pline(x_max, y_min, x_max, y_max);
             double ninc = Math.Max(Math.Abs(y_max), Math.Abs(y_min)) / 4;
-            for (double i = 0; i <= y_max + ninc / 10.0f; i = i + ninc)
+            for (double i = 0; ninc > 0 && i <= y_max + ninc / 10.0f; i = i + ninc)
             {
                 pline(x_max - (.01 * x_max), i, x_max + (.01 * x_max), i);
                 if (Math.Abs(i) >= 1 || !Convert.ToBoolean(i))
@@ -339,7 +345,7 @@ namespace EvnoDor
                     buf = string.Format("{0,-6:f4}", i);
                 gtext(x_max + (.025 * x_max), i, buf, 0);
             }
-            for (double i = -ninc; i >= y_min - ninc / 10.0f; i = i - ninc)
+            for (double i = -ninc; ninc > 0 && i >= y_min - ninc / 10.0f; i = i - ninc)
             {
                 pline(x_max - (.01 * x_max), i, x_max + (.01 * x_max), i);
                 if (Math.Abs(i) >= 1)

@@ -143,7 +143,7 @@ namespace EvnoDor
 
         #region Variables
         private System.IntPtr g_Handle = (System.IntPtr)0;		// window handle
-        private  System.Windows.Forms.Panel  mainPanel; //use to change the window coordinates from DFX file
+        private  System.Windows.Forms.Control  mainPanel; //use to change the window coordinates from DFX file
 
         private bool g_ERROR = false;		// error flag
 
@@ -283,7 +283,7 @@ namespace EvnoDor
         {
             try
             {
-                mainPanel = (System.Windows.Forms.Panel)Control.FromHandle(wnd.Handle);
+                mainPanel = Control.FromHandle(wnd.Handle);
                 g_PresentParam = new PresentParameters();
                 g_Handle = wnd.Handle;
 
@@ -379,7 +379,10 @@ namespace EvnoDor
         {
             try
             {
-                // Only drops the reference. Nothing is disposed here.
+                // Frees the vertex buffer and the device; InitGraphics makes new ones.
+                if (g_VertexBuffer != null) g_VertexBuffer.Dispose();
+                g_VertexBuffer = null;
+                if (g_Device != null) g_Device.Dispose();
                 g_Device = null;
             }
             catch (DirectXException)
@@ -771,7 +774,7 @@ namespace EvnoDor
             alin_txt(BOTTOM_LEFT);
             pline(x_min, 0, x_max, 0);
             for (int i = 0; i < 10; i++)
-                pline(i * (x_max - x_min) / 10, -.02f * y_max, i * (x_max - x_min) / 10, .02f * y_max);
+                pline(x_min + i * (x_max - x_min) / 10, -.02f * y_max, x_min + i * (x_max - x_min) / 10, .02f * y_max);
 
             pline(x_max, y_min, x_max, y_max);
             double ninc;
@@ -784,8 +787,9 @@ namespace EvnoDor
             double  divs = yabs / ht;
             ninc = divs;
             // Adding a tenth of a step to the limit keeps the last tick when the accumulated
-            // doubles fall just short of it.
-            for (double i = 0; i <= y_max + ninc / 10.0f; i = i + ninc)
+            // doubles fall just short of it. With both y limits zero the step is zero and no
+            // tick is drawn.
+            for (double i = 0; ninc > 0 && i <= y_max + ninc / 10.0f; i = i + ninc)
             {
                 pline(x_max - (.01 * x_max), i, x_max + (.01 * x_max), i);
                 // Values of magnitude 1 or more, and zero, use one decimal. Smaller fractions use
@@ -797,7 +801,7 @@ namespace EvnoDor
 
                 gtext(x_max + (.025 * x_max), i, buf, 0);
             }
-            for (double i = -ninc; i >= y_min - ninc / 10.0f; i = i - ninc)
+            for (double i = -ninc; ninc > 0 && i >= y_min - ninc / 10.0f; i = i - ninc)
             {
                 pline(x_max - (.01 * x_max), i, x_max + (.01 * x_max), i);
                 if (Math.Abs(i) >= 1)
@@ -835,6 +839,12 @@ namespace EvnoDor
             y1 = (y1 - ymid) * yscale + vrange / 2f + voff;
             x2 = (x2 - xmid) * xscale * aspect + hrange / 2f + hoff;
             y2 = (y2 - ymid) * yscale + vrange / 2f + voff;
+            // Device clipping is off, so the segment is trimmed to the clip bounds here; one
+            // wholly outside them is skipped.
+            if (!clip(ref x1, ref y1, ref x2, ref y2, clipxmin, clipymin, clipxmax, clipymax))
+            {
+                return g_ERROR = true;
+            }
             if (g_Device != null)
             {
                 _line(x1, y1, x2, y2);
@@ -908,6 +918,7 @@ namespace EvnoDor
             horiz = mainPanel.Width - 5;
             vert = mainPanel.Height - 5;
             System.Drawing.Font charfont = new System.Drawing.Font("w8h14bt'modern'", 11);
+            charfont.Dispose();
 
             g_Device.Clear(ClearFlags.Target, Color.White, 1.0f, 0);
 
@@ -942,10 +953,14 @@ namespace EvnoDor
             // radians per chord.
             double lastang = incang * 2 * Math.PI/1000;
             // From here on, incang holds the end angle rather than the sweep. An end angle near
-            // zero becomes a full circle.
+            // zero becomes a full circle, and the step then follows that circle, so a zero sweep
+            // still advances.
             incang += begang;
             if (Math.Abs(incang) < .0001)
+            {
                 incang = 2 * Math.PI;
+                lastang = (incang - begang) * 2 * Math.PI / 1000;
+            }
 
             double curang, lastx, lasty, curx, cury, mmtemp;
             lastx = x1 + rad * Math.Cos(begang);
@@ -975,9 +990,8 @@ namespace EvnoDor
         {
             if (check == 0)
             {
-                // With check 0, the thickness is mapped like a y world coordinate, offset
-                // included, rather than scaled as a length.
-                thick = (thick - ymid) * yscale + vrange / 2f + voff;
+                // With check 0, the thickness is a world length and is scaled like one.
+                thick = thick * yscale;
             }
             x1 = (x1 - xmid) * xscale * aspect + hrange / 2f + hoff;
             y1 = (y1 - ymid) * yscale + vrange / 2f + voff;
@@ -1013,8 +1027,9 @@ namespace EvnoDor
                                     mainPanel.Height - 5,
                                     Format.A8R8G8B8,
                                     Pool.Scratch);
-            // This replaces the surface created just above with the back buffer itself, which is
-            // what gets returned.
+            // This replaces the surface created just above, freed first, with the back buffer
+            // itself, which is what gets returned.
+            img.Dispose();
             img = g_Device.GetBackBuffer(0,0, BackBufferType.Mono);
 
             return img;

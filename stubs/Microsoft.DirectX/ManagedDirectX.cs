@@ -105,10 +105,17 @@ namespace Microsoft.DirectX.Direct3D
     }
 
     /// <summary>An image over a bitmap: the device's back buffer or an off-screen one.</summary>
-    public class Surface
+    public class Surface : IDisposable
     {
         internal readonly Bitmap bitmap;
-        internal Surface(Bitmap bitmap) { this.bitmap = bitmap; }
+        private readonly bool ownsBitmap;
+        internal Surface(Bitmap bitmap, bool ownsBitmap) { this.bitmap = bitmap; this.ownsBitmap = ownsBitmap; }
+
+        /// <summary>Frees an off-screen bitmap; a back buffer stays with its device.</summary>
+        public void Dispose()
+        {
+            if (ownsBitmap) bitmap.Dispose();
+        }
     }
 
     public static class SurfaceLoader
@@ -126,7 +133,7 @@ namespace Microsoft.DirectX.Direct3D
     /// The device draws into a bitmap the size of its window; Present copies it onto the window.
     /// Render states, scenes and resets do nothing.
     /// </summary>
-    public class Device
+    public class Device : IDisposable
     {
         private readonly Control window;
         internal readonly Bitmap backBuffer;
@@ -152,6 +159,11 @@ namespace Microsoft.DirectX.Direct3D
         internal Graphics Draw()
         {
             return Graphics.FromImage(backBuffer);
+        }
+
+        public void Dispose()
+        {
+            backBuffer.Dispose();
         }
 
         public void Reset(params PresentParameters[] presentationParameters) { }
@@ -191,16 +203,16 @@ namespace Microsoft.DirectX.Direct3D
 
         public Surface GetBackBuffer(int swapChain, int backBuffer, BackBufferType type)
         {
-            return new Surface(this.backBuffer);
+            return new Surface(this.backBuffer, false);
         }
 
         public Surface CreateOffscreenPlainSurface(int width, int height, Format format, Pool pool)
         {
-            return new Surface(new Bitmap(Math.Max(1, width), Math.Max(1, height)));
+            return new Surface(new Bitmap(Math.Max(1, width), Math.Max(1, height)), true);
         }
     }
 
-    public class VertexBuffer
+    public class VertexBuffer : IDisposable
     {
         internal CustomVertex.TransformedColored[] vertices;
 
@@ -217,6 +229,7 @@ namespace Microsoft.DirectX.Direct3D
         }
 
         public void Unlock() { }
+        public void Dispose() { }
     }
 
     public class Line : IDisposable

@@ -58,6 +58,28 @@ namespace BELLATIX.Tests
         }
 
         [Fact]
+        public void PileInformationMaximaAreRead()
+        {
+            PileGroupAnalysisDocuments.Instance = null;
+            string file = Path.Combine(Path.GetTempPath(), "maxima.bellatix");
+            File.WriteAllLines(file, new[] { "*****PILE INFORMATION*****", "No of Piles = 2", "MaxX = 120", "MaxY = 5", "MaxZ = 60" });
+            Assert.True(new InputDataReader(file).ReadInputData());
+            PileGroupAnalysisDocuments doc = PileGroupAnalysisDocuments.Instance;
+            Assert.Equal((2, 120.0, 5.0, 60.0), (doc.pile.numpiles, doc.maxx, doc.maxy, doc.maxz));
+        }
+
+        [Fact]
+        public void ClosingWhenNoFileIsOpenDoesNothing()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "closed.bellatix");
+            new InputData<string>(file).Dispose();
+            InputDataWriter writer = new InputDataWriter(file);
+            writer.Dispose();
+            writer.close();
+            writer.Dispose();
+        }
+
+        [Fact]
         public void UnknownUnitSymbolIsRefused()
         {
             PileGroupAnalysisDocuments.Instance = null;

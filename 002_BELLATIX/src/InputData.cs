@@ -34,14 +34,18 @@ namespace BELLATIX {
                 // empty file.
                 m_FileHandle = new FileStream(m_strFileName, FileMode.Create, FileAccess.ReadWrite);
             } else if (typeof(T).Equals(typeof(StreamReader))) {
-                // FileMode.Open throws if the file does not exist.
-                m_FileHandle = new FileStream(m_strFileName, FileMode.Open, FileAccess.ReadWrite);
+                // FileMode.Open throws if the file does not exist. Reading needs read access
+                // only, so a read-only file opens too.
+                m_FileHandle = new FileStream(m_strFileName, FileMode.Open, FileAccess.Read);
             }
         }
 
 
+        /// <summary>
+        /// Does nothing when no file is open: another T, or after Dispose.
+        /// </summary>
         public virtual void close() {
-            m_FileHandle.Close();
+            m_FileHandle?.Close();
         }
 
 
@@ -58,8 +62,9 @@ namespace BELLATIX {
         protected virtual void Dispose(bool disposing) {
             // Check to see if Dispose has already been called.
             if (!this.disposed) {
-                // A second call is skipped by the disposed flag.
-                m_FileHandle.Dispose();
+                // A second call is skipped by the disposed flag. For another T no file was
+                // opened.
+                m_FileHandle?.Dispose();
                 m_FileHandle = null;
 
 

@@ -299,14 +299,14 @@ namespace BELLATIX
         public override void close()
         {
             // The stream writer is closed before the base handle so that its buffered lines are
-            // flushed first.
-            m_readerWriter.Close();
+            // flushed first. After Dispose there is no writer left to close.
+            m_readerWriter?.Close();
             base.close();
         }
         protected override void Dispose(bool disposing)
         {
-            // After this call the writer is null, so calling close afterwards throws.
-            m_readerWriter.Dispose();
+            // After this call the writer is null; close and a second Dispose then skip it.
+            m_readerWriter?.Dispose();
             m_readerWriter = null;
             base.Dispose(disposing);
         }

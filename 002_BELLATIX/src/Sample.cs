@@ -1182,6 +1182,12 @@ namespace BELLATIX
                return "Vert. Group Factor";
            case PileInformationData.LatGroupFactor :
                return "Lat. Group Factor";
+           case PileInformationData.MaxX :
+               return "MaxX";
+           case PileInformationData.MaxY :
+               return "MaxY";
+           case PileInformationData.maxZ :
+               return "MaxZ";
            default :
                return "";
 

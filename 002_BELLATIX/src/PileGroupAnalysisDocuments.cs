@@ -143,7 +143,7 @@ namespace BELLATIX
             new Unit("Radians","Rad",1.0),
             new Unit("Degress","Deg",0.01745329252),
             new Unit("Fahrenheit","F",1.0),
-            new Unit("Celsius","C",0.5555555555555556),
+            new Unit("Celsius","C",1.8),
             new Unit("Pounds","Lb",1.0),
             new Unit("Kilograms","kgf",2.204622),
             new Unit("Miles per Hour","mph",63360.0),
@@ -476,7 +476,7 @@ namespace BELLATIX
             m_PileGroupAnalysisDocuments.Com.units[0] = M;
             m_PileGroupAnalysisDocuments.Com.units[1] = DEG;
             m_PileGroupAnalysisDocuments.Com.units[2] = KN;
-            // The Celsius factor of 5/9 scales a temperature difference onto the Fahrenheit scale.
+            // The Celsius factor of 1.8 scales a temperature difference onto the Fahrenheit scale.
             m_PileGroupAnalysisDocuments.Com.units[3] = C;
             m_PileGroupAnalysisDocuments.Com.units[4] = KN;
             m_PileGroupAnalysisDocuments.Com.units[5] = M;

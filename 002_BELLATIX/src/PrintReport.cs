@@ -23,9 +23,10 @@ namespace BELLATIX
         }
 
         /// <summary>
-        /// The outer catch swallows every exception, so a failure part way through leaves a partial
-        /// report with no message to the user. Pile records are consumed from the result arrays
-        /// strictly in pile order, so the section order below matters.
+        /// A failure part way through, a result file that cannot be read among them, ends in the
+        /// outer catch, which tells the user why the report is missing or incomplete. Pile records
+        /// are consumed from the result arrays strictly in pile order, so the section order below
+        /// matters.
         /// </summary>
         public void print_output()
         {
@@ -351,18 +352,18 @@ namespace BELLATIX
                 if (m_PileGroupAnalysisDocuments.Solve_type == 1)
                 {
 
-                    Utils.TstRead_2d("gpile.tst", "~P-DELTA SECOND-ORDER", "~COMBINATIONS-FORCES", forc_matrices, 1);
-                    Utils.TstRead_2d("gpile.tst", "~P-DELTA SECOND-ORDER", "~COMBINATIONS-DISPLACEMENTS", disp_matrices, 1);
+                    if (!Utils.TstRead_2d("gpile.tst", "~P-DELTA SECOND-ORDER", "~COMBINATIONS-FORCES", forc_matrices, 1)) throw new IOException("gpile.tst could not be read.");
+                    if (!Utils.TstRead_2d("gpile.tst", "~P-DELTA SECOND-ORDER", "~COMBINATIONS-DISPLACEMENTS", disp_matrices, 1)) throw new IOException("gpile.tst could not be read.");
                 }
                 else
                 {
-                    Utils.TstRead_2d("gpile.tst", "~LINEAR FIRST-ORDER", "~COMBINATIONS-FORCES", forc_matrices, 1);
-                    Utils.TstRead_2d("gpile.tst", "~LINEAR FIRST-ORDER", "~COMBINATIONS-DISPLACEMENTS", disp_matrices, 1);
+                    if (!Utils.TstRead_2d("gpile.tst", "~LINEAR FIRST-ORDER", "~COMBINATIONS-FORCES", forc_matrices, 1)) throw new IOException("gpile.tst could not be read.");
+                    if (!Utils.TstRead_2d("gpile.tst", "~LINEAR FIRST-ORDER", "~COMBINATIONS-DISPLACEMENTS", disp_matrices, 1)) throw new IOException("gpile.tst could not be read.");
                 }
 
                 // Element properties are read from the solver input. Column 1 of each record is
                 // used below as a displacement record index.
-                Utils.TstRead_2d("gpile.in", "~ELEM", "", elem_properties, 1);
+                if (!Utils.TstRead_2d("gpile.in", "~ELEM", "", elem_properties, 1)) throw new IOException("gpile.in could not be read.");
 
                 for (j = 0; j < m_PileGroupAnalysisDocuments.pile.numpiles; j++)
                 {
@@ -578,8 +579,9 @@ namespace BELLATIX
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.MessageBox.Show("The report could not be written.\n" + ex.Message, System.Windows.Forms.Application.ProductName, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
     }

@@ -34,10 +34,9 @@ namespace BELLATIX
                 fileName = strTemp[i];
                 if (!fileName.Equals(string.Empty))
                 {
-                    // The comparison is case-sensitive, so a ".BELLATIX" extension is not matched and
-                    // the last non-empty part is returned. If "bellatix" is the first part, i - 1 is -1
-                    // and the index throws.
-                    if (string.Compare(fileName, "bellatix", false) == 0)
+                    // The comparison ignores case, so a ".BELLATIX" extension is matched too. If
+                    // "bellatix" is the first part, i - 1 is -1 and the index throws.
+                    if (string.Compare(fileName, "bellatix", true) == 0)
                     {
                         fileName = strTemp[i - 1];
                         break;
@@ -120,8 +119,7 @@ namespace BELLATIX
         public static bool TstRead_2d(string Filename, string FirstString,
             string SecondString, double[,] pfor, int recordnum)
         {
-            // Every exception is swallowed and the method still returns true, so true does not
-            // mean the data was read.
+            // An exception closes the file and makes the method return false.
             try
             {
                 PathExe = System.IO.Path.GetDirectoryName(
@@ -144,12 +142,11 @@ namespace BELLATIX
                     System.Windows.MessageBox.Show(fileName + " doesn't exist."); 
                     return false;
                 }
-                // Scans line by line for '~' section headers. A blank line makes readData[0]
-                // throw, which ends the read through the outer catch.
+                // Scans line by line for '~' section headers. A blank line is passed over.
                 while (m_DataReader.Peek() >= 0)
                 {
                     readData = m_DataReader.ReadLine();
-                    if (readData[0] == '~')
+                    if (readData.Length > 0 && readData[0] == '~')
                     {
                         if (readData == FirstString)
                         {
@@ -292,8 +289,12 @@ namespace BELLATIX
             }
             catch (System.Exception)
             {
+                if (m_DataReader != null) m_DataReader.Close();
+                m_DataReader = null;
+                if (m_DataStreamRead != null) m_DataStreamRead.Close();
+                m_DataStreamRead = null;
             }
-            return true;
+            return false;
         }
 
 

@@ -355,8 +355,8 @@ namespace BELLATIX
                 objmessageall.Owner = System.Windows.Application.Current.MainWindow;
                 objmessageall.Title = "Set Defaults";
                 objmessageall.ShowDialog();
-                // Only a result of 1 writes the default file; exceptions from the dialog or from
-                // writing are swallowed.
+                // Only a result of 1 writes the default file; an exception from the dialog or
+                // from writing is shown to the user.
                 int result = objmessageall.whichBtnClick();
                 if (result == 1)
                 {
@@ -368,8 +368,9 @@ namespace BELLATIX
                     return;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Error in writing file!\n" + ex.Message);
             }
         }
 
@@ -540,18 +541,16 @@ namespace BELLATIX
                 m_PileGroupAnalysisDocuments.objforpanelpaint.Refresh();
 
             }
-            // pile_depth and pile_iy are saved before the solve and written back after it, because
-            // the analysis may overwrite them. On the "No solution found" path they are not
-            // restored.
+            // pile_depth and pile_iy are saved before the solve and written back after it, also on
+            // the "No solution found" path, because the analysis may overwrite them.
             depth = m_PileGroupAnalysisDocuments.pile.pile_depth;
             iy = m_PileGroupAnalysisDocuments.pile.pile_iy;
 
             // Solve_type and the argument to graphics_output must agree: 0 means linear and 1
             // means non-linear.
             m_PileGroupAnalysisDocuments.Solve_type = 1;
-            // graphics_output returns false when the output file could not be created. An
-            // exception inside it still returns true, because return_value is set to true at the
-            // start and is not changed in the catch.
+            // graphics_output returns false when the output file could not be created or the
+            // analysis threw.
             bool Graphics = graphics_output(1);
 
             if (!Graphics)
@@ -561,6 +560,8 @@ namespace BELLATIX
                 m_obj_Message_Form.Show();
 
                 Utils.DeleteTempFile();
+                m_PileGroupAnalysisDocuments.pile.pile_depth = depth;
+                m_PileGroupAnalysisDocuments.pile.pile_iy = iy;
                 return;
             }
             Utils.DeleteTempFile();
@@ -587,10 +588,10 @@ namespace BELLATIX
 
             sfd.FileName = Title[0];
             string FileName = "";
+            // Exporting a drawing does not save the project, so checkedit is left as it is.
             if (sfd.ShowDialog() == true)
             {
                 FileName = sfd.FileName;
-                PileGroupAnalysisDocuments.checkedit = false;
             }
             else
                 return;
@@ -660,6 +661,8 @@ namespace BELLATIX
                 m_obj_Message_Form.Show();
 
                 Utils.DeleteTempFile();
+                m_PileGroupAnalysisDocuments.pile.pile_depth = depth;
+                m_PileGroupAnalysisDocuments.pile.pile_iy = iy;
                 return;
             }
             Utils.DeleteTempFile();
@@ -671,9 +674,10 @@ namespace BELLATIX
         private bool graphics_output(int lineage)
         {
             bool return_value = true;
+            ProgressReport dlg = null;
             try
             {
-                ProgressReport dlg = new ProgressReport();
+                dlg = new ProgressReport();
 
                 if (lineage == 1) // Non Linear Analysis is required
                 {
@@ -716,7 +720,9 @@ namespace BELLATIX
             }
             catch (Exception ex)
             {
-
+                // A failed analysis is no solution, and its progress window is closed.
+                return_value = false;
+                if (dlg != null) dlg.Close();
                 Graphicspanel.Refresh();
             }
             return return_value;
@@ -762,8 +768,8 @@ namespace BELLATIX
                         try
                         {
                             // Image.FromFile keeps the file locked until the image is disposed,
-                            // and the image here is never disposed.
-                            e.Graphics.DrawImage(System.Drawing.Image.FromFile(m_FileName + "\\soil.bmp"), Rectang);
+                            // so each image is disposed once drawn.
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(m_FileName + "\\soil.bmp")) e.Graphics.DrawImage(img, Rectang);
 
                         }
                         catch
@@ -781,7 +787,7 @@ namespace BELLATIX
                     {
                         try
                         {
-                            e.Graphics.DrawImage(System.Drawing.Image.FromFile(m_FileName + "\\load.bmp"), Rectang);
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(m_FileName + "\\load.bmp")) e.Graphics.DrawImage(img, Rectang);
 
                         }
                         catch
@@ -798,7 +804,7 @@ namespace BELLATIX
                     {
                         try
                         {
-                            e.Graphics.DrawImage(System.Drawing.Image.FromFile(m_FileName + "\\geometry.bmp"), Rectang);
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(m_FileName + "\\geometry.bmp")) e.Graphics.DrawImage(img, Rectang);
 
                         }
                         catch
@@ -906,6 +912,10 @@ namespace BELLATIX
             Slove_obj.pile_plot();
             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
+            // The previous print's image, stream and surface are freed before new ones are made.
+            if (image != null) image.Dispose();
+            if (grStream != null) grStream.Dispose();
+            if (surf != null) surf.Dispose();
             surf = null;
             grStream = null;
             image = null;

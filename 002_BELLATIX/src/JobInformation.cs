@@ -147,8 +147,8 @@ namespace BELLATIX
 
         }
         /// <summary>
-        /// Key filter for decimals. Here the decimal-count checks come before the Tab test, so Tab
-        /// is refused once checkDigitsAfterDecimal returns 3.
+        /// Key filter for decimals. Here the decimal-count checks come before the Tab test; once
+        /// checkDigitsAfterDecimal returns 3, every key but Tab is refused.
         /// </summary>
         private void FloatValue(object sender, System.Windows.Input.KeyEventArgs e)
         {
@@ -158,7 +158,7 @@ namespace BELLATIX
             if (val >= 1)
             {
                 int val2 = Validations.checkDigitsAfterDecimal(sender as System.Windows.Controls.TextBox);
-                if (val2 == 3)
+                if (val2 == 3 && test != "Tab")
                 {
                     e.Handled = true;
                     return;
@@ -194,8 +194,8 @@ namespace BELLATIX
                 {
                     return;
                 }
-                // Any key whose name begins with 'O' passes, which includes OemPeriod.
-                if (keyvalue == 'O')
+                // The main keyboard's period passes; a second one was refused above.
+                if (test == "OemPeriod")
                 {
                     return;
                 }

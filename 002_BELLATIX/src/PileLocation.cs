@@ -577,8 +577,8 @@ namespace BELLATIX
             {
                 return;
             }
-            // Any key whose name begins with 'O' passes, which includes OemPeriod.
-            if (keyvalue == 'O')
+            // The main keyboard's period passes; a second one was refused above.
+            if (test == "OemPeriod")
             {
                 return;
             }

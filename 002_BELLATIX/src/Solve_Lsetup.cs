@@ -943,12 +943,13 @@ namespace BELLATIX
             _BELLATIXGraphics.m_BELLATIXGraphics.pline(x_min, 0, x_max, 0);
 
             xmax = xorder / 2.0;
-            // Ticks fall halfway between major lines. Their length is 1.5% of the upper bound, so
-            // it scales with the window.
+            // Ticks fall halfway between major lines. Their length is 1.5% of the window height
+            // for the x ticks and of the upper x bound for the y ticks, so it scales with the
+            // window (pile_plot's upper y bound is 0).
             for (x0 = x_min + xmax; x0 < x_max; x0 += xorder)
             {
-                _BELLATIXGraphics.m_BELLATIXGraphics.pline(x0, y_min, x0, y_min + 0.015 * y_max);
-                _BELLATIXGraphics.m_BELLATIXGraphics.pline(x0, y_max, x0, y_max - 0.015 * y_max);
+                _BELLATIXGraphics.m_BELLATIXGraphics.pline(x0, y_min, x0, y_min + 0.015 * (y_max - y_min));
+                _BELLATIXGraphics.m_BELLATIXGraphics.pline(x0, y_max, x0, y_max - 0.015 * (y_max - y_min));
             }
             ymax = yorder / 2.0;
             for (y0 = y_min + ymax; y0 < y_max; y0 += yorder)

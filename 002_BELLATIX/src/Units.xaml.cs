@@ -304,8 +304,8 @@ namespace BELLATIX
         }
 
         /// <summary>
-        /// Escape closes the window without writing to Com.units in either direction. Whatever the
-        /// slots hold at that moment, including a preset just applied, stays as it is.
+        /// Escape works as Cancel: it restores the snapshot, undoing a preset just applied, and
+        /// closes the window.
         /// </summary>
         private void Window_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
@@ -317,7 +317,7 @@ namespace BELLATIX
                 switch(str_key)
                 {
                     case "Escape":
-                        Close();
+                        Cancel(sender, e);
                         break;
                     default:
                         break;

@@ -121,6 +121,10 @@ namespace BELLATIX
             }
             catch
             {
+                // Text that does not parse is an error too.
+                System.Windows.MessageBox.Show("Input field is not in correct format", "Message", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+                value = 1;
+                obj.Focus();
             }
             return value;
         }
@@ -228,8 +232,9 @@ namespace BELLATIX
 
 
         /// <summary>
-        /// Returns the count of characters after the first '.', for example 2 for "3.14", and the
-        /// characters between the first and second '.' when there are several.
+        /// Returns the count of characters after the first '.', for example 2 for "3.14", the
+        /// characters between the first and second '.' when there are several, and 0 when there is
+        /// no '.'.
         /// </summary>
         public static int checkDigitsAfterDecimal(System.Windows.Controls.TextBox obj)
         {
@@ -237,9 +242,8 @@ namespace BELLATIX
             str = Convert.ToString(obj.Text);
             string[] tok = str.Split('.');
             int value = 0;
-            // Text with no '.' gives a single token, so tok[1] throws IndexOutOfRangeException;
-            // there is no catch here.
-            value = (tok[1].Length);
+            // Text with no '.' gives a single token and no digits after a period.
+            value = tok.Length > 1 ? tok[1].Length : 0;
             return value;
         }
 
@@ -533,7 +537,9 @@ namespace BELLATIX
                 {
                     return;
                 }
-                if (strKey == "Subtract")
+                // This test must come before the generic Oem branch, which would otherwise
+                // suppress OemMinus.
+                if (strKey == "Subtract" || strKey == "OemMinus")
                 {
                     // A minus is accepted only while none is in the text; the caret position is
                     // not checked, so it can land after digits.
@@ -835,11 +841,11 @@ namespace BELLATIX
                 // A '#' found at index 0 only is the sole '#' when the last one is also at index
                 // 0.
                 int idx3 = srno.LastIndexOf('#', (srno.Length - 1));
-                if ((idx2 == 0) && (idx3 == 0))
+                // The text after the '#' must be a whole number, so "#" or "#abc" is refused
+                // below.
+                if ((idx2 == 0) && (idx3 == 0) && uint.TryParse(srno.Substring(1), out tmp))
                 {
                     srno = srno.Replace("#", "");
-                    // The parse result is ignored, so "#" or "#abc" leave tmp at 0 and still
-                    // return -1.
                     uint.TryParse(srno, out tmp);
                 }
                 else
@@ -849,8 +855,8 @@ namespace BELLATIX
                     err.Title = "Error";
                     err.ShowDialog();
                     textBox.Focus();
-                    // Returns 0 on these errors, which callers cannot tell apart from a forbidden
-                    // character found at index 0.
+                    // Returns 0 on these errors (a misplaced '#' or no number after it), which
+                    // callers cannot tell apart from a forbidden character found at index 0.
                     return 0;
                 }
             }
@@ -1220,6 +1226,8 @@ namespace BELLATIX
         /// <returns></returns>
         public static bool TextBoxValidationXYZ(System.Windows.Controls.TextBox textBox, double lowLimit, double upLimit)
         {
+            // Text that does not parse gets the format message instead of throwing.
+            if (textBox.Text.Length != 0 && !TextBoxValidationFormat(textBox)) return false;
             if (textBox.Text.Length != 0)
             {
                 if (Convert.ToDouble(textBox.Text) < RFDV(lowLimit) || Convert.ToDouble(textBox.Text) > RFDV(upLimit))
@@ -1258,6 +1266,8 @@ namespace BELLATIX
         /// <returns></returns>
         public static bool TextBoxValidation(System.Windows.Controls.TextBox textBox)
         {
+            // Text that does not parse gets the format message instead of throwing.
+            if (textBox.Text.Length != 0 && !TextBoxValidationFormat(textBox)) return false;
             if (textBox.Text.Length == 0 || Convert.ToDouble(textBox.Text) == 0.00)
             {
                 ErrorMessage err = new ErrorMessage("Blank or Zero data field not allowed.");
@@ -1282,6 +1292,8 @@ namespace BELLATIX
         /// <returns></returns>
         public static bool TextBoxValidationWithBlankOrZeros(System.Windows.Controls.TextBox textBox, double lowLimit, double upLimit)
         {
+            // Text that does not parse gets the format message instead of throwing.
+            if (textBox.Text.Length != 0 && !TextBoxValidationFormat(textBox)) return false;
             if (textBox.Text.Length == 0 || Convert.ToDouble(textBox.Text) == 0.00)
             {
                 ErrorMessage err = new ErrorMessage("Blank or Zero data field not allowed.");

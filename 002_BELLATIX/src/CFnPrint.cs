@@ -97,9 +97,12 @@ namespace BELLATIX
             m_Writer.Write("}\n");
         }
 
+        /// <summary>
+        /// Closes the report file; does nothing when none is open.
+        /// </summary>
         public void fclose()
         {
-            m_Writer.Close();
+            m_Writer?.Close();
             m_Writer = null;
         }
     }

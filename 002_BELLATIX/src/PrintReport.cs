@@ -581,6 +581,8 @@ namespace BELLATIX
             }
             catch (Exception ex)
             {
+                // The report file is closed, so the next run can write it again.
+                m_FnPrint.fclose();
                 System.Windows.MessageBox.Show("The report could not be written.\n" + ex.Message, System.Windows.Forms.Application.ProductName, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }

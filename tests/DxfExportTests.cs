@@ -16,7 +16,7 @@ namespace BELLATIX.Tests
             PileGroupAnalysisDocuments.Instance.pile.pile_length[3] = 0;
             string file = Path.Combine(Path.GetTempPath(), "plan.dxf");
 
-            BELLATIXGraphicsST.DFXInstance(file);
+            BELLATIXGraphicsST.DXFInstance(file);
             new Solve_Lsetup().pile_plot();
             BELLATIXGraphicsST.InstanceNull();
 
@@ -42,7 +42,7 @@ namespace BELLATIX.Tests
         public void ZeroSweepArcAndFlatAxesFinish()
         {
             string file = Path.Combine(Path.GetTempPath(), "shapes.dxf");
-            EvnoDor.DFX dxf = new EvnoDor.DFX(file);
+            EvnoDor.DXF dxf = new EvnoDor.DXF(file);
             int h = 0, v = 0;
             dxf.opnwk(ref h, ref v);
             dxf.calc_sc(-2, -2, 2, 2);

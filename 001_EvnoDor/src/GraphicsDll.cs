@@ -72,7 +72,7 @@ namespace EvnoDor
         
         public abstract void clswk();
       
-        public abstract void writeDFX(String buf);
+        public abstract void writeDXF(String buf);
         #endregion
         #region pure virtual functions needing to be implemented in subclasses
 
@@ -143,7 +143,7 @@ namespace EvnoDor
 
         #region Variables
         private System.IntPtr g_Handle = (System.IntPtr)0;		// window handle
-        private  System.Windows.Forms.Control  mainPanel; //use to change the window coordinates from DFX file
+        private  System.Windows.Forms.Control  mainPanel; //the panel drawn into; its height flips the y coordinates
 
         private bool g_ERROR = false;		// error flag
 
@@ -738,7 +738,7 @@ namespace EvnoDor
             // following lines.
             g_Device.SetRenderState(RenderStates.AlphaBlendEnable, false);
             
-            writeDFX(String.Format("0\nTEXT\n8\n1\n10\n{0:f}\n20\n{1:f}\n40\n{2:f}\n1\n{3}\n50\n{4:f}\n",
+            writeDXF(String.Format("0\nTEXT\n8\n1\n10\n{0:f}\n20\n{1:f}\n40\n{2:f}\n1\n{3}\n50\n{4:f}\n",
                     x1, y1, textsize, str, angle));
             g_Sprite=null;
             // The angle applies to one label only and is reset after each text.
@@ -888,12 +888,12 @@ namespace EvnoDor
             // The record holds pixel coordinates, not world ones.
             if (line_type != 0 && line_type != 100)
             {
-                writeDFX(String.Format("0\nLINE\n8\n2\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n",
+                writeDXF(String.Format("0\nLINE\n8\n2\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n",
                 x1, y1, x2, y2));
             }
             else
             {
-                writeDFX(String.Format("0\nLINE\n8\n0\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n",
+                writeDXF(String.Format("0\nLINE\n8\n0\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n",
                 x1, y1, x2, y2));
             }
             return g_ERROR = true;
@@ -901,9 +901,9 @@ namespace EvnoDor
         }
         public override void clswk()
         {
-            writeDFX("0\nENDSEC\n0\nEOF\n");
+            writeDXF("0\nENDSEC\n0\nEOF\n");
         }
-        public override void writeDFX(String buf)
+        public override void writeDXF(String buf)
         {
         }
         public override int opnwk(ref int h, ref int v)

@@ -3,41 +3,41 @@ using System;
 namespace BELLATIX
 {
     /// <summary>
-    /// BELLATIXGraphicST class is used to create a instance of a graphics deivce (DX or DFX). 
-    ///  There is a single DF instance and there is a single DF class instance.
+    /// BELLATIXGraphicST class is used to create a instance of a graphics device (DX or DXF). 
+    ///  There is a single DX instance and there is a single DXF class instance.
     /// </summary>
     class BELLATIXGraphicsST: IDisposable
     {
-        #region BELLATIXGraphics and DFX properties
+        #region BELLATIXGraphics and DXF properties
         private bool bDisposed;
         /// <summary>
-        /// Shared instance returned by Instance and replaced by DFXInstance.
+        /// Shared instance returned by Instance and replaced by DXFInstance.
         /// </summary>
         private static BELLATIXGraphicsST BELLATIXGraphics;
         public EvnoDor.AllBase m_BELLATIXGraphics;
-        public String m_dfx;
+        public String m_dxf;
         #endregion
         private BELLATIXGraphicsST()
         {
             m_BELLATIXGraphics = new EvnoDor.DirectXGraphics();
         }
-        private BELLATIXGraphicsST(String dfx)
+        private BELLATIXGraphicsST(String dxf)
         {
-            m_dfx = dfx;
-            m_BELLATIXGraphics = new EvnoDor.DFX(dfx);
+            m_dxf = dxf;
+            m_BELLATIXGraphics = new EvnoDor.DXF(dxf);
         }
 
-        #region DFXInstance(String dfxfile)
+        #region DXFInstance(String dxffile)
         /// <summary>
-        /// Create a new instance of DFX.
+        /// Create a new instance of DXF.
         /// </summary>
-        /// <param name="dfxfile"></param>
+        /// <param name="dxffile"></param>
         /// <returns></returns>
-        public static BELLATIXGraphicsST DFXInstance(String dfxfile)
+        public static BELLATIXGraphicsST DXFInstance(String dxffile)
         {
             // Each call replaces the shared instance without disposing the old one, so Instance
-            // then returns the DFX-backed object.
-            BELLATIXGraphics = new BELLATIXGraphicsST(dfxfile);
+            // then returns the DXF-backed object.
+            BELLATIXGraphics = new BELLATIXGraphicsST(dxffile);
             return BELLATIXGraphics;
         }
         #endregion

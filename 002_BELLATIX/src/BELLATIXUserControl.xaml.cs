@@ -599,7 +599,7 @@ namespace BELLATIX
             // The DXF file is made by running the same pile_plot through a DXF-bound graphics
             // instance. InstanceNull then clears it so that Instance builds the screen renderer
             // again, which has to be re-initialised on DrawingPanel before the redraw.
-            _BELLATIXGraphics = BELLATIXGraphicsST.DFXInstance(FileName);
+            _BELLATIXGraphics = BELLATIXGraphicsST.DXFInstance(FileName);
 
             if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
             Slove_obj.pile_plot();

@@ -1,5 +1,5 @@
-// DFX - the DXF file writer that pile_plot draws through for Analysis > DXF File
-// (BELLATIXGraphicsST.DFXInstance). It maps world coordinates to a fixed page the same way
+// DXF - the DXF file writer that pile_plot draws through for Analysis > DXF File
+// (BELLATIXGraphicsST.DXFInstance). It maps world coordinates to a fixed page the same way
 // DirectXGraphics maps them to its panel, and writes every line as a DXF LINE record and every
 // text as a TEXT record in the ENTITIES section. It needs no window, no InitGraphics and no
 // device, and names no Windows Forms, System.Drawing or DirectX type in its fields or in the
@@ -9,7 +9,7 @@ using System.Globalization;
 using System.IO;
 namespace EvnoDor
 {
-    public class DFX : AllBase
+    public class DXF : AllBase
     {
         #region Variables
         /// <summary>
@@ -26,7 +26,7 @@ namespace EvnoDor
         /// </summary>
         private const double textsize = 10;
 
-        private readonly String dfxfile;
+        private readonly String dxffile;
         private StreamWriter writer = null;
 
         // Mapping state as in DirectXGraphics, but per instance.
@@ -38,9 +38,9 @@ namespace EvnoDor
         /// <summary>
         /// Only remembers the file name; opnwk creates the file.
         /// </summary>
-        public DFX(String file)
+        public DXF(String file)
         {
-            dfxfile = file;
+            dxffile = file;
         }
 
         #region Device-only members
@@ -61,8 +61,8 @@ namespace EvnoDor
         public override int opnwk(ref int h, ref int v)
         {
             if (writer != null) writer.Dispose();
-            writer = new StreamWriter(dfxfile, false);
-            writeDFX("0\nSECTION\n2\nENTITIES\n");
+            writer = new StreamWriter(dxffile, false);
+            writeDXF("0\nSECTION\n2\nENTITIES\n");
 
             horiz = PAGE_WIDTH;
             vert = PAGE_HEIGHT;
@@ -86,7 +86,7 @@ namespace EvnoDor
         /// </summary>
         public override void clswk()
         {
-            writeDFX("0\nENDSEC\n0\nEOF\n");
+            writeDXF("0\nENDSEC\n0\nEOF\n");
             if (writer != null)
             {
                 writer.Dispose();
@@ -97,7 +97,7 @@ namespace EvnoDor
         /// <summary>
         /// Writes the buffer to the open file; nothing when no file is open.
         /// </summary>
-        public override void writeDFX(String buf)
+        public override void writeDXF(String buf)
         {
             if (writer != null) writer.Write(buf);
         }
@@ -254,7 +254,7 @@ namespace EvnoDor
             String fmt = (line_type != 0 && line_type != 100)
                 ? "0\nLINE\n8\n2\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n"
                 : "0\nLINE\n8\n0\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n";
-            writeDFX(String.Format(CultureInfo.InvariantCulture, fmt, x1, y1, x2, y2));
+            writeDXF(String.Format(CultureInfo.InvariantCulture, fmt, x1, y1, x2, y2));
             return true;
         }
 
@@ -373,7 +373,7 @@ namespace EvnoDor
                     return;
                 }
             }
-            writeDFX(String.Format(CultureInfo.InvariantCulture,
+            writeDXF(String.Format(CultureInfo.InvariantCulture,
                 "0\nTEXT\n8\n1\n10\n{0:f}\n20\n{1:f}\n40\n{2:f}\n1\n{3}\n50\n{4:f}\n",
                 x1, y1, textsize, str, angle));
             angle = 0;

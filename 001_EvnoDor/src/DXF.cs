@@ -200,7 +200,7 @@ namespace EvnoDor
         {
             if (x1 == x2 && y1 == y2) return false;
 
-            double slope, diff = (double).1f;
+            double slope, diff = .1f;
             if (x2 < xmin - diff && x1 < xmin - diff) return false;
             if (x2 > xmax + diff && x1 > xmax + diff) return false;
             if (y2 < ymin - diff && y1 < ymin - diff) return false;
@@ -279,23 +279,23 @@ namespace EvnoDor
             if (Math.Abs(begang) > 2 * Math.PI + 0.0001)
                 begang %= 2 * Math.PI;
 
-            double lastang = incang * 2 * Math.PI / 1000;
+            double angstep = incang * 2 * Math.PI / 1000;
             incang += begang;
             if (Math.Abs(incang) < .0001)
             {
                 incang = 2 * Math.PI;
-                lastang = (incang - begang) * 2 * Math.PI / 1000;
+                angstep = (incang - begang) * 2 * Math.PI / 1000;
             }
 
-            double curang, curx, cury, mmtemp;
+            double curang, curx, cury, wrapang;
             double lastx = x1 + rad * Math.Cos(begang);
             double lasty = y1 + rad * Math.Sin(begang);
             while (begang < incang)
             {
-                curang = Math.Min(begang + lastang, incang);
-                mmtemp = Math.Abs(curang) > 2 * Math.PI + 0.0001 ? curang % (2 * Math.PI) : curang;
-                curx = x1 + rad * Math.Cos(mmtemp);
-                cury = y1 + rad * Math.Sin(mmtemp);
+                curang = Math.Min(begang + angstep, incang);
+                wrapang = Math.Abs(curang) > 2 * Math.PI + 0.0001 ? curang % (2 * Math.PI) : curang;
+                curx = x1 + rad * Math.Cos(wrapang);
+                cury = y1 + rad * Math.Sin(wrapang);
                 LineWithThickness(lastx, lasty, curx, cury, 2, alpha, clr1, clr2, clr3, 1);
                 begang = curang;
                 lastx = curx;

@@ -142,10 +142,10 @@ namespace EvnoDor
         #endregion
 
         #region Variables
-        private System.IntPtr g_Handle = (System.IntPtr)0;		// window handle
+        private System.IntPtr g_Handle = System.IntPtr.Zero;		// window handle
         private  System.Windows.Forms.Control  mainPanel; //the panel drawn into; its height flips the y coordinates
 
-        private bool g_ERROR = false;		// error flag
+        private bool g_OK = false;		// result of the last call
 
         private VertexBuffer g_VertexBuffer = null;		// hardware device vertex buffer
 
@@ -274,10 +274,10 @@ namespace EvnoDor
             {
                 MessageBox.Show(null, "Error intializing graphics: " +
                                 e.Message, "Error");
-                // g_ERROR holds the last result: true means success, false means failure.
-                return g_ERROR = false;
+                // g_OK holds the last result: true means success.
+                return g_OK = false;
             }
-            return g_ERROR = true;
+            return g_OK = true;
         }
         public override bool InitGraphics(Form wnd)
         {
@@ -316,9 +316,9 @@ namespace EvnoDor
             {
                 MessageBox.Show(null, "Error intializing graphics: " +
                                 e.Message, "Error");
-                return g_ERROR = false;
+                return g_OK = false;
             }
-            return g_ERROR = true;
+            return g_OK = true;
         }
 
         #endregion
@@ -347,14 +347,14 @@ namespace EvnoDor
                     g_Device.BeginScene();
                 }
                 else
-                    return g_ERROR = false;
+                    return g_OK = false;
 
             }
             catch (DirectXException)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
-            return g_ERROR = true;
+            return g_OK = true;
         }
 
         public override bool EndDraw()
@@ -370,9 +370,9 @@ namespace EvnoDor
             }
             catch (DirectXException)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
-            return g_ERROR = true;
+            return g_OK = true;
         }
 
         public override bool ReleaseGraphics()
@@ -387,9 +387,9 @@ namespace EvnoDor
             }
             catch (DirectXException)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
-            return g_ERROR = true;
+            return g_OK = true;
         }
         #endregion
 
@@ -496,30 +496,30 @@ namespace EvnoDor
             // A zero-length segment is rejected both before and after clipping.
             if (x1 == x2 && y1 == y2)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
 
             double slope, full, diff;
 
             // Segments are rejected only when both ends lie more than 0.1 beyond the same edge.
             // Points within that tolerance go on to be trimmed.
-            diff = full = (double).1f;
+            diff = full = .1f;
 
             if (x2 < xmin - diff && x1 < xmin - diff)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
             if (x2 > xmax + diff && x1 > xmax + diff)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
             if (y2 < ymin - full && y1 < ymin - full)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
             if (y2 > ymax + full && y1 > ymax + full)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
             
             // Segments that are non-vertical are trimmed to the x edges first, moving along the
@@ -583,9 +583,9 @@ namespace EvnoDor
             }
             if (x1 == x2 && y1 == y2)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
-            return g_ERROR = true;
+            return g_OK = true;
         }
         public override void alin_txt(int alignment)
         {
@@ -784,8 +784,7 @@ namespace EvnoDor
             // of 2, with ticks at 0, 2, 4, 6, 8 and -2.
             ht = 4;
             double yabs = Math.Max(Math.Abs(y_max), Math.Abs(y_min));
-            double  divs = yabs / ht;
-            ninc = divs;
+            ninc = yabs / ht;
             // Adding a tenth of a step to the limit keeps the last tick when the accumulated
             // doubles fall just short of it. With both y limits zero the step is zero and no
             // tick is drawn.
@@ -831,7 +830,7 @@ namespace EvnoDor
             // success.
             if (Math.Abs(x1 - x2) < .0001 && Math.Abs(y1 - y2) < .0001)
             {
-                return g_ERROR = true;
+                return g_OK = true;
             }
             // World to pixel mapping is (v - mid) * scale + range/2 + offset. Example: x equal to
             // xmid lands at hrange/2 + hoff.
@@ -843,15 +842,15 @@ namespace EvnoDor
             // wholly outside them is skipped.
             if (!clip(ref x1, ref y1, ref x2, ref y2, clipxmin, clipymin, clipxmax, clipymax))
             {
-                return g_ERROR = true;
+                return g_OK = true;
             }
             if (g_Device != null)
             {
                 _line(x1, y1, x2, y2);
             }
-            else return g_ERROR = false;
+            else return g_OK = false;
 
-            return g_ERROR = true;
+            return g_OK = true;
         }
         public override bool _line(double x1, double y1, double x2, double y2)
         {
@@ -881,7 +880,7 @@ namespace EvnoDor
             }
             catch (DirectXException)
             {
-                return g_ERROR = false;
+                return g_OK = false;
             }
 
             // DXF layer 2 is used for line types other than 0 and 100. Those two go on layer 0.
@@ -896,7 +895,7 @@ namespace EvnoDor
                 writeDXF(String.Format("0\nLINE\n8\n0\n5\n0\n10\n{0:f}\n20\n{1:f}\n11\n{2:f}\n21\n{3:f}\n",
                 x1, y1, x2, y2));
             }
-            return g_ERROR = true;
+            return g_OK = true;
 
         }
         public override void clswk()
@@ -917,8 +916,6 @@ namespace EvnoDor
             // The panel size minus 5 pixels overrides the monitor size read just above.
             horiz = mainPanel.Width - 5;
             vert = mainPanel.Height - 5;
-            System.Drawing.Font charfont = new System.Drawing.Font("w8h14bt'modern'", 11);
-            charfont.Dispose();
 
             g_Device.Clear(ClearFlags.Target, Color.White, 1.0f, 0);
 
@@ -951,7 +948,7 @@ namespace EvnoDor
 
             // Each step is 2π/1000 of the sweep. Example: a sweep of π/2 gives about 0.00987
             // radians per chord.
-            double lastang = incang * 2 * Math.PI/1000;
+            double angstep = incang * 2 * Math.PI/1000;
             // From here on, incang holds the end angle rather than the sweep. An end angle near
             // zero becomes a full circle, and the step then follows that circle, so a zero sweep
             // still advances.
@@ -959,24 +956,24 @@ namespace EvnoDor
             if (Math.Abs(incang) < .0001)
             {
                 incang = 2 * Math.PI;
-                lastang = (incang - begang) * 2 * Math.PI / 1000;
+                angstep = (incang - begang) * 2 * Math.PI / 1000;
             }
 
-            double curang, lastx, lasty, curx, cury, mmtemp;
+            double curang, lastx, lasty, curx, cury, wrapang;
             lastx = x1 + rad * Math.Cos(begang);
             lasty = y1 + rad * Math.Sin(begang);
             while (begang < incang)
             {
-                curang = begang + lastang;
+                curang = begang + angstep;
                 // The last chord is cut short so the arc stops exactly at the end angle.
                 curang = Math.Min(curang, incang);
 
                 if (Math.Abs(curang) > 2 * Math.PI + 0.0001)
-                    mmtemp = curang % (2 * Math.PI);
+                    wrapang = curang % (2 * Math.PI);
                 else
-                    mmtemp = curang;
-                curx = x1 + rad * Math.Cos(mmtemp);
-                cury = y1 + rad * Math.Sin(mmtemp);
+                    wrapang = curang;
+                curx = x1 + rad * Math.Cos(wrapang);
+                cury = y1 + rad * Math.Sin(wrapang);
                 // Arc segments use a fixed, unscaled width of 2 pixels. Passing check = 1 keeps
                 // that width in pixels.
                 LineWithThickness(lastx, lasty, curx, cury, 2,alpha,clr1,clr2,clr3, 1);
@@ -1016,8 +1013,8 @@ namespace EvnoDor
                 Line1.Dispose();
                 Line1 = null;
             }
-            else return g_ERROR = false;
-            return g_ERROR = true;
+            else return g_OK = false;
+            return g_OK = true;
         }
 
         public Microsoft.DirectX.Direct3D.Surface getSurface()

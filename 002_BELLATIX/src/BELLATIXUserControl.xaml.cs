@@ -43,7 +43,7 @@ namespace BELLATIX
 
         private System.Drawing.Printing.PrintDocument printDoc;
 
-        private Solve_Lsetup Slove_obj = null;
+        private Solve_Lsetup Solve_obj = null;
 
 
 
@@ -56,14 +56,13 @@ namespace BELLATIX
 
         ProgressReport dlg;
         bool showing = false;
-        bool sloved = false;
+        bool solved = false;
 
 
         public BELLATIXUserControl()
         {
             InitializeComponent();
 
-            m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
             m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
             DrawingPanel = this.FindName("Graphicspanel") as System.Windows.Forms.Panel;
             PrintingPanel = this.FindName("Graphicspanel2") as System.Windows.Forms.Panel;
@@ -202,22 +201,22 @@ namespace BELLATIX
                         // The title becomes the last path segment, ProjectName becomes the text
                         // before its first dot ("a.b.bellatix" gives "a"), and RtfFilePath becomes the
                         // folder made by joining every segment except the last.
-                        string[] str1 = strFileName.Split('\\');
-                        Application.Current.MainWindow.Title = str1[str1.GetLength(0) - 1];
-                        string hh = str1[str1.Length - 1];
-                        string[] qq = hh.Split('.');
+                        string[] pathParts = strFileName.Split('\\');
+                        Application.Current.MainWindow.Title = pathParts[pathParts.GetLength(0) - 1];
+                        string lastPart = pathParts[pathParts.Length - 1];
+                        string[] nameParts = lastPart.Split('.');
 
-                        PileGroupAnalysisDocuments.Instance.ProjectName = qq[0];
-                        // Slove_obj is dropped so the next plot builds a new setup from the newly
+                        PileGroupAnalysisDocuments.Instance.ProjectName = nameParts[0];
+                        // Solve_obj is dropped so the next plot builds a new setup from the newly
                         // loaded data.
-                        Slove_obj = null;
-                        string h = "";
-                        h += str1[0];
-                        for (int az = 1; az < str1.Length - 1; az++)
+                        Solve_obj = null;
+                        string folder = "";
+                        folder += pathParts[0];
+                        for (int part = 1; part < pathParts.Length - 1; part++)
                         {
-                            h = h + '\\' + str1[az];
+                            folder = folder + '\\' + pathParts[part];
                         }
-                        PileGroupAnalysisDocuments.RtfFilePath = h;
+                        PileGroupAnalysisDocuments.RtfFilePath = folder;
                     }
                     catch (Exception ex)
                     {
@@ -245,7 +244,6 @@ namespace BELLATIX
                         m_PileGroupAnalysisDocuments.Null_Structure();
                         objInputDataReader.ReadInputData();
                         result = true;
-                        string[] str1 = strFileName.Split('\\');
                     }
                     catch (Exception ex)
                     {
@@ -283,23 +281,23 @@ namespace BELLATIX
                     objInputDataWriter.WriteInputData();
 
                     NameFile = FileName;
-                    string[] str1 = FileName.Split('\\');
-                    Application.Current.MainWindow.Title = str1[str1.GetLength(0) - 1];
+                    string[] pathParts = FileName.Split('\\');
+                    Application.Current.MainWindow.Title = pathParts[pathParts.GetLength(0) - 1];
                     PileGroupAnalysisDocuments.checkedit = false;
 
-                    string hh = str1[str1.Length - 1];
-                    string[] qq = hh.Split('.');
+                    string lastPart = pathParts[pathParts.Length - 1];
+                    string[] nameParts = lastPart.Split('.');
 
-                    PileGroupAnalysisDocuments.Instance.ProjectName = qq[0];
+                    PileGroupAnalysisDocuments.Instance.ProjectName = nameParts[0];
 
                     PileGroupAnalysisDocuments.checkedit = false;
-                    string h = "";
-                    h += str1[0];
-                    for (int az = 1; az < str1.Length - 1; az++)
+                    string folder = "";
+                    folder += pathParts[0];
+                    for (int part = 1; part < pathParts.Length - 1; part++)
                     {
-                        h = h + '\\' + str1[az];
+                        folder = folder + '\\' + pathParts[part];
                     }
-                    PileGroupAnalysisDocuments.RtfFilePath = h;
+                    PileGroupAnalysisDocuments.RtfFilePath = folder;
                 }
             }
             else
@@ -326,21 +324,21 @@ namespace BELLATIX
                 objInputDataWriter.WriteInputData();
 
                 NameFile = FileName;
-                string[] str1 = FileName.Split('\\');
-                Application.Current.MainWindow.Title = str1[str1.GetLength(0) - 1];
+                string[] pathParts = FileName.Split('\\');
+                Application.Current.MainWindow.Title = pathParts[pathParts.GetLength(0) - 1];
 
 
-                string hh = str1[str1.Length - 1];
-                string[] qq = hh.Split('.');
+                string lastPart = pathParts[pathParts.Length - 1];
+                string[] nameParts = lastPart.Split('.');
 
-                PileGroupAnalysisDocuments.Instance.ProjectName = qq[0];
-                string h = "";
-                h += str1[0];
-                for (int az = 1; az < str1.Length - 1; az++)
+                PileGroupAnalysisDocuments.Instance.ProjectName = nameParts[0];
+                string folder = "";
+                folder += pathParts[0];
+                for (int part = 1; part < pathParts.Length - 1; part++)
                 {
-                    h = h + '\\' + str1[az];
+                    folder = folder + '\\' + pathParts[part];
                 }
-                PileGroupAnalysisDocuments.RtfFilePath = h;
+                PileGroupAnalysisDocuments.RtfFilePath = folder;
             }
         }
 
@@ -388,18 +386,7 @@ namespace BELLATIX
         /// </summary>
         private void ReadFromDefaultFile()
         {
-            string m_FileName = System.IO.Directory.GetCurrentDirectory();
-           
-            
-            
-            string[] pss = m_FileName.Split('\\');
-
             m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
-            m_FileName = m_FileName + "\\";
-
-            m_FileName = m_FileName + "Default.bellatix";
-            // The file read is defaultfilePath; the Default.bellatix path built from the current
-            // directory is not used.
             if (File.Exists(m_PileGroupAnalysisDocuments.defaultfilePath))
             {
                 InputDataReader objInputDataReader = new InputDataReader(m_PileGroupAnalysisDocuments.defaultfilePath);
@@ -551,9 +538,9 @@ namespace BELLATIX
             m_PileGroupAnalysisDocuments.Solve_type = 1;
             // graphics_output returns false when the output file could not be created or the
             // analysis threw.
-            bool Graphics = graphics_output(1);
+            bool found = graphics_output(1);
 
-            if (!Graphics)
+            if (!found)
             {
                 Message m_obj_Message_Form = new Message("No solution found");
                 m_obj_Message_Form.Owner = System.Windows.Application.Current.MainWindow;
@@ -570,11 +557,11 @@ namespace BELLATIX
             m_PileGroupAnalysisDocuments.pile.pile_iy = iy;
         }
 
-        private void Polt_graphics_Click(object sender, RoutedEventArgs e)
+        private void Plot_graphics_Click(object sender, RoutedEventArgs e)
         {
             m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
 
-            sloved = true;
+            solved = true;
 
         }
 
@@ -601,8 +588,8 @@ namespace BELLATIX
             // again, which has to be re-initialised on DrawingPanel before the redraw.
             _BELLATIXGraphics = BELLATIXGraphicsST.DXFInstance(FileName);
 
-            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-            Slove_obj.pile_plot();
+            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+            Solve_obj.pile_plot();
             BELLATIXGraphicsST.InstanceNull();
 
 
@@ -610,8 +597,8 @@ namespace BELLATIX
 
             _BELLATIXGraphics.m_BELLATIXGraphics.InitGraphics(DrawingPanel.Handle);
             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-            Slove_obj.pile_plot();
+            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+            Solve_obj.pile_plot();
             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
             if (PileGroupAnalysisDocuments.bmpFlag || PileGroupAnalysisDocuments.LoadbmpFlag || PileGroupAnalysisDocuments.geometrybmpFlag)
@@ -652,9 +639,9 @@ namespace BELLATIX
             iy = m_PileGroupAnalysisDocuments.pile.pile_iy;
 
             m_PileGroupAnalysisDocuments.Solve_type = 0;
-            bool Graphics = graphics_output(0);
+            bool found = graphics_output(0);
 
-            if (!Graphics)
+            if (!found)
             {
                 Message m_obj_Message_Form = new Message("No solution found");
                 m_obj_Message_Form.Owner = System.Windows.Application.Current.MainWindow;
@@ -671,7 +658,7 @@ namespace BELLATIX
             m_PileGroupAnalysisDocuments.pile.pile_iy = iy;
         }
 
-        private bool graphics_output(int lineage)
+        private bool graphics_output(int solveType)
         {
             bool return_value = true;
             ProgressReport dlg = null;
@@ -679,13 +666,13 @@ namespace BELLATIX
             {
                 dlg = new ProgressReport();
 
-                if (lineage == 1) // Non Linear Analysis is required
+                if (solveType == 1) // Non Linear Analysis is required
                 {
                     dlg.label1.Content = "Non-linear analysis in progress...";
                     dlg.label2.Content = "(non-linear analyses can take an hour or more)";
                 }//end of if
 
-                if (lineage == 0) // Linear Analysis is required
+                if (solveType == 0) // Linear Analysis is required
                 {
                     dlg.label1.Content = "Linear analysis in progress...";
                     dlg.label2.Content = "(linear analyses can take 5 minutes or more)";
@@ -695,11 +682,11 @@ namespace BELLATIX
                 CreateInputFile objCreateInputFile = new CreateInputFile();
                 objCreateInputFile.CreateFile();
 
-                // sloved is kept in the field as well as being returned, so that later code can
+                // solved is kept in the field as well as being returned, so that later code can
                 // tell whether the last run produced a solution; when it is false the progress
                 // dialog is closed before returning.
-                sloved = objCreateInputFile.CreateOutputFile();
-                return_value = sloved;
+                solved = objCreateInputFile.CreateOutputFile();
+                return_value = solved;
 
                 if (!return_value)
                 {
@@ -708,7 +695,7 @@ namespace BELLATIX
                 }
                 m_PileGroupAnalysisDocuments.pile.pile_depth = depth;
                 m_PileGroupAnalysisDocuments.pile.pile_iy = iy;
-                if (sloved)
+                if (solved)
                 {
                     PrintReport objPrintReport = new PrintReport();
                     objPrintReport.print_output();
@@ -740,25 +727,25 @@ namespace BELLATIX
                     // The bitmap is drawn into the largest square that fits in the panel, centred
                     // on the longer side. For a 400 x 600 panel, Rectang is X = 300 - 200 = 100, Y
                     // = 0, size 400 x 400.
-                    int vedi = Convert.ToInt32(m_PileGroupAnalysisDocuments.objforpanelpaint.Height);
-                    int bedi = Convert.ToInt32(m_PileGroupAnalysisDocuments.objforpanelpaint.Width);
+                    int panelHeight = Convert.ToInt32(m_PileGroupAnalysisDocuments.objforpanelpaint.Height);
+                    int panelWidth = Convert.ToInt32(m_PileGroupAnalysisDocuments.objforpanelpaint.Width);
                     System.Drawing.Rectangle Rectang;
                     Rectang = default(System.Drawing.Rectangle);
-                    if (vedi > bedi)
+                    if (panelHeight > panelWidth)
                     {
-                        Rectang.Y = vedi / 2 - bedi / 2;
-                        Rectang.Height = bedi;
-                        Rectang.Width = bedi;
+                        Rectang.Y = panelHeight / 2 - panelWidth / 2;
+                        Rectang.Height = panelWidth;
+                        Rectang.Width = panelWidth;
                     }
                     else
                     {
-                        Rectang.X = bedi / 2 - vedi / 2;
-                        Rectang.Height = vedi;
-                        Rectang.Width = vedi;
+                        Rectang.X = panelWidth / 2 - panelHeight / 2;
+                        Rectang.Height = panelHeight;
+                        Rectang.Width = panelHeight;
                     }
 
 
-                    string m_FileName = System.Windows.Forms.Application.StartupPath;
+                    string startupPath = System.Windows.Forms.Application.StartupPath;
 
                     // soil.bmp wins over load.bmp, and load.bmp wins over geometry.bmp, when more
                     // than one flag is set. If a bitmap is missing or cannot be read, the pile
@@ -769,14 +756,14 @@ namespace BELLATIX
                         {
                             // Image.FromFile keeps the file locked until the image is disposed,
                             // so each image is disposed once drawn.
-                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(m_FileName + "\\soil.bmp")) e.Graphics.DrawImage(img, Rectang);
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(startupPath + "\\soil.bmp")) e.Graphics.DrawImage(img, Rectang);
 
                         }
                         catch
                         {
                             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-                            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-                            Slove_obj.pile_plot();
+                            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+                            Solve_obj.pile_plot();
                             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
                         }
@@ -787,14 +774,14 @@ namespace BELLATIX
                     {
                         try
                         {
-                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(m_FileName + "\\load.bmp")) e.Graphics.DrawImage(img, Rectang);
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(startupPath + "\\load.bmp")) e.Graphics.DrawImage(img, Rectang);
 
                         }
                         catch
                         {
                             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-                            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-                            Slove_obj.pile_plot();
+                            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+                            Solve_obj.pile_plot();
                             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
                         }
@@ -804,14 +791,14 @@ namespace BELLATIX
                     {
                         try
                         {
-                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(m_FileName + "\\geometry.bmp")) e.Graphics.DrawImage(img, Rectang);
+                            using (System.Drawing.Image img = System.Drawing.Image.FromFile(startupPath + "\\geometry.bmp")) e.Graphics.DrawImage(img, Rectang);
 
                         }
                         catch
                         {
                             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-                            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-                            Slove_obj.pile_plot();
+                            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+                            Solve_obj.pile_plot();
                             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
                         }
@@ -822,8 +809,8 @@ namespace BELLATIX
                 else
                 {
                     _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-                    if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-                    Slove_obj.pile_plot();
+                    if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+                    Solve_obj.pile_plot();
                     _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
                 }
 
@@ -872,8 +859,8 @@ namespace BELLATIX
         private void Render()
         {
             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-            Slove_obj.pile_plot();
+            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+            Solve_obj.pile_plot();
             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
 
@@ -908,8 +895,8 @@ namespace BELLATIX
             _BELLATIXGraphics.m_BELLATIXGraphics.ReleaseGraphics();
             _BELLATIXGraphics.m_BELLATIXGraphics.InitGraphics(PrintingPanel.Handle);
             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-            Slove_obj.pile_plot();
+            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+            Solve_obj.pile_plot();
             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
             // The previous print's image, stream and surface are freed before new ones are made.
@@ -934,8 +921,8 @@ namespace BELLATIX
             _BELLATIXGraphics.m_BELLATIXGraphics.ReleaseGraphics();
             _BELLATIXGraphics.m_BELLATIXGraphics.InitGraphics(DrawingPanel.Handle);
             _BELLATIXGraphics.m_BELLATIXGraphics.BeginDraw();
-            if (Slove_obj == null) { Slove_obj = new Solve_Lsetup(); }
-            Slove_obj.pile_plot();
+            if (Solve_obj == null) { Solve_obj = new Solve_Lsetup(); }
+            Solve_obj.pile_plot();
             _BELLATIXGraphics.m_BELLATIXGraphics.EndDraw();
 
             StartPrint();

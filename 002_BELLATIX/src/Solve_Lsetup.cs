@@ -57,7 +57,7 @@ namespace BELLATIX
             /*    Set up the node data     */
 
             node = nodes[1] = new ninfo();
-            node.active = (short)-1;
+            node.active = -1;
             ymin = 1.0e+10;
             ymax = -ymin;
 
@@ -276,7 +276,7 @@ namespace BELLATIX
                         // A nonzero mode switches the spring elements from group 3 to group 8. The
                         // spring properties below switch the same way, so the two must stay
                         // paired.
-                        elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
+                        elem.group = Convert.ToBoolean(mode) ? 8 : 3;
                         elem.grp.group1_9.nodes[0] = nn + j * 4;
                         elem.grp.group1_9.nodes[1] = nn + j * 4 + 1;
                         elem.prop_id = ng++;
@@ -286,7 +286,7 @@ namespace BELLATIX
                         /*               Along y                                        */
                         elem = elems[ne] = new elinfo();
                         elem.active = 1;
-                        elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
+                        elem.group = Convert.ToBoolean(mode) ? 8 : 3;
                         elem.grp.group1_9.nodes[0] = nn + j * 4;
                         elem.grp.group1_9.nodes[1] = nn + j * 4 + 2;
                         elem.prop_id = ng++;
@@ -296,7 +296,7 @@ namespace BELLATIX
                         /*               Along z                                        */
                         elem = elems[ne] = new elinfo();
                         elem.active = 1;
-                        elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
+                        elem.group = Convert.ToBoolean(mode) ? 8 : 3;
                         elem.grp.group1_9.nodes[0] = nn + j * 4;
                         elem.grp.group1_9.nodes[1] = nn + j * 4 + 3;
                         elem.prop_id = ng++;
@@ -309,7 +309,7 @@ namespace BELLATIX
                     /*            Core nodes connector n10-n11                */
                     elem = elems[ne] = new elinfo();
                     elem.active = 1;
-                    elem.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
+                    elem.group = Convert.ToBoolean(mode) ? 8 : 3;
                     elem.grp.group1_9.nodes[0] = nn + j * 4;
                     elem.grp.group1_9.nodes[1] = nn + (j + 1) * 4;
                     elem.prop_id = ng++;
@@ -380,7 +380,7 @@ namespace BELLATIX
 
                     prop = new gp_prop();
                     prop.active = 1;
-                    prop.group = Convert.ToBoolean(mode) ? (short)8 : (short)3;
+                    prop.group = Convert.ToBoolean(mode) ? 8 : 3;
 
                     // pp[j] is the soil modulus at station j: As plus Bs times (depth ratio)^Expo.
                     // The depth is measured from ymax and divided by ymin, so ymin must be
@@ -549,23 +549,23 @@ namespace BELLATIX
                 double xmin = 0, ymin = 0;
                 double xmax = 0, ymax = 0;
 
-                double ylow = 0, yhigh = 0;
-                double xlow = 0, xhigh = 0;
-                double zlow = 0, zhigh = 0;
+                double dx1 = 0, dy1 = 0;
+                double xlow = 0, xpile = 0;
+                double zlow = 0, ypile = 0;
                 double z = 0;
-                double zmin = 0, zmax = 0;
-                double orist = 0;
+                double dx2 = 0, dy2 = 0;
+                double ordery = 0;
                 double orderx = 0;
                 double[,] rot = new double[3, 3];
-                double xleft, xright, ytop;
-                double a, q, r;
-                double dy;
+                double xc, radius, yc;
+                double x1, x2, y1;
+                double y2;
                 string[] label = { "PX", "PY", "PZ", "MX", "MY", "MZ" };
                 string[] comp = new string[331];
 
                 // Every bound starts at zero, so the plotted window always includes the origin.
-                zmax = zmin = xmax = -(xmin = ymin = ymax = zlow = zhigh =
-                xlow = xhigh = ylow = yhigh = z = 0.0);
+                dy2 = dx2 = xmax = -(xmin = ymin = ymax = zlow = ypile =
+                xlow = xpile = dx1 = dy1 = z = 0.0);
 
                 for (i = 0; i < m_PileGroupAnalysisDocuments.pile.numpiles; ++i)
                 {
@@ -592,18 +592,18 @@ namespace BELLATIX
                 // Grows the tick step by 10 until the extent is below 10 steps. If the leading
                 // digit is 1, it steps one order finer. Example: 35 gives step 10, rounded up to
                 // 40. 15 gives step 10, then 1, leaving 15 with steps of 1.
-                orist = 0.0001;
+                ordery = 0.0001;
                 // The vertical window is built from the magnitude of the lower bound and then
                 // mirrored back below zero.
                 ywinr = -ywinl;
-                while ((ywinr / orist) >= 10.0)
+                while ((ywinr / ordery) >= 10.0)
                 {
-                    orist *= 10.0;
+                    ordery *= 10.0;
                 }
-                z = ywinr / orist;
+                z = ywinr / ordery;
                 if (z >= 1 && z < 2)
                 {
-                    orist /= 10.0;
+                    ordery /= 10.0;
                 }
                 orderx = 0.0001;
                 while ((xwinr / orderx) >= 10.0)
@@ -616,7 +616,7 @@ namespace BELLATIX
                     orderx /= 10.0;
                 }
                 xwinr = Math.Ceiling(xwinr / orderx) * orderx;
-                ywinr = Math.Ceiling(ywinr / orist) * orist;
+                ywinr = Math.Ceiling(ywinr / ordery) * ordery;
                 ywinl = -ywinr;
                 ywinr = 0;
                 // The left part of the screen is left free for the text panel written next.
@@ -631,7 +631,7 @@ namespace BELLATIX
                 _BELLATIXGraphics.m_BELLATIXGraphics.calc_sc(xwinl, ywinl, xwinr, ywinr);
                 _BELLATIXGraphics.m_BELLATIXGraphics.ctext = 6;
 
-                grid(orderx, orist, xwinl, ywinl, xwinr, ywinr);
+                grid(orderx, ordery, xwinl, ywinl, xwinr, ywinr);
 
                 /*     Put a title on plot   */
 
@@ -728,7 +728,7 @@ namespace BELLATIX
                 /*      Draw Piles with rotations  */
                 _BELLATIXGraphics.m_BELLATIXGraphics.settype(100);
                 _BELLATIXGraphics.m_BELLATIXGraphics.ctext = 2;
-                xlow = zlow = xhigh = zhigh = 0.0;
+                xlow = zlow = xpile = ypile = 0.0;
                 for (i = 0; i < m_PileGroupAnalysisDocuments.pile.numpiles; ++i)
                 {
                     if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_length[i]))
@@ -742,93 +742,93 @@ namespace BELLATIX
                         // drawn as a circle of diameter pile_width.
                         if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_depth))
                         {
-                            zhigh = -m_PileGroupAnalysisDocuments.pile.pile_xyz[2, i];
-                            xhigh = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i];
-                            ylow = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            ypile = -m_PileGroupAnalysisDocuments.pile.pile_xyz[2, i];
+                            xpile = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i];
+                            dx1 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                         m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            yhigh = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy1 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
-                            zmin = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx2 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            zmax = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy2 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
                             /*               Draw Rectangular Pile   */
-                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xhigh + ylow) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - yhigh) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (xhigh + zmin) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - zmax) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
+                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xpile + dx1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (xpile + dx2) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy2) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
 
-                            ylow = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx1 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            yhigh = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy1 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
-                            zmin = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx2 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            zmax = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy2 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
 
                             /*               Draw Rectangular Pile   */
-                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xhigh + ylow) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - yhigh) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (xhigh + zmin) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - zmax) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
+                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xpile + dx1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (xpile + dx2) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy2) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
 
-                            ylow = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx1 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            yhigh = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy1 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
-                            zmin = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx2 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            zmax = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy2 = -m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
 
                             /*               Draw Rectangular Pile   */
-                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xhigh + ylow) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - yhigh) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (xhigh + zmin) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - zmax) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
+                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xpile + dx1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (xpile + dx2) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy2) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
 
-                            ylow = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx1 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            yhigh = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy1 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
-                            zmin = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
+                            dx2 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 0] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 0];
-                            zmax = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
+                            dy2 = m_PileGroupAnalysisDocuments.pile.pile_width / 2.0 * rot[0, 2] +
                                     -m_PileGroupAnalysisDocuments.pile.pile_depth / 2.0 * rot[2, 2];
 
                             /*               Draw Rectangular Pile   */
-                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xhigh + ylow) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - yhigh) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (xhigh + zmin) / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh - zmax) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
+                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness((xpile + dx1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy1) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (xpile + dx2) / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile - dy2) / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
                         }
                         else
                         {
-                            zhigh = -m_PileGroupAnalysisDocuments.pile.pile_xyz[2, i];
-                            xhigh = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i];
-                            _BELLATIXGraphics.m_BELLATIXGraphics.arc(xhigh / m_PileGroupAnalysisDocuments.Conv0,
-                                    zhigh / m_PileGroupAnalysisDocuments.Conv0, 0.0, Math.PI * 2.0, 0.5 *
+                            ypile = -m_PileGroupAnalysisDocuments.pile.pile_xyz[2, i];
+                            xpile = m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i];
+                            _BELLATIXGraphics.m_BELLATIXGraphics.arc(xpile / m_PileGroupAnalysisDocuments.Conv0,
+                                    ypile / m_PileGroupAnalysisDocuments.Conv0, 0.0, Math.PI * 2.0, 0.5 *
                                     m_PileGroupAnalysisDocuments.pile.pile_width / m_PileGroupAnalysisDocuments.Conv0,
                                     255, 255, 0, 0);
                         }
 
                         buf = string.Format("{0:d}", i + 1);
-                        _BELLATIXGraphics.m_BELLATIXGraphics.gtext(xhigh / m_PileGroupAnalysisDocuments.Conv0,
-                                    zhigh / m_PileGroupAnalysisDocuments.Conv0, buf, 0);
+                        _BELLATIXGraphics.m_BELLATIXGraphics.gtext(xpile / m_PileGroupAnalysisDocuments.Conv0,
+                                    ypile / m_PileGroupAnalysisDocuments.Conv0, buf, 0);
                         // Battered piles get a 24 unit arrow along the pile axis. It is labelled
                         // as a ratio over 10, so batter 0.25 reads "2.50:10".
                         if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_batter[i]))
                         {
                             _BELLATIXGraphics.m_BELLATIXGraphics.ctext = 5;
-                            sl = xhigh + 24.0 * rot[2, 0];
-                            st = zhigh - 24.0 * rot[2, 2];
-                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness(xhigh / m_PileGroupAnalysisDocuments.Conv0,
-                                        zhigh / m_PileGroupAnalysisDocuments.Conv0, sl / m_PileGroupAnalysisDocuments.Conv0,
+                            sl = xpile + 24.0 * rot[2, 0];
+                            st = ypile - 24.0 * rot[2, 2];
+                            _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness(xpile / m_PileGroupAnalysisDocuments.Conv0,
+                                        ypile / m_PileGroupAnalysisDocuments.Conv0, sl / m_PileGroupAnalysisDocuments.Conv0,
                                         st / m_PileGroupAnalysisDocuments.Conv0, 2.0, 255, 255, 0, 0, 1);
                             buf = string.Format("{0,10:f}:10", 10.0 * m_PileGroupAnalysisDocuments.pile.pile_batter[i]);
-                            _BELLATIXGraphics.m_BELLATIXGraphics.gtext((xhigh + sl) / 2.0 / m_PileGroupAnalysisDocuments.Conv0,
-                                        (zhigh + st) / 2.0 / m_PileGroupAnalysisDocuments.Conv0, buf, 0);
+                            _BELLATIXGraphics.m_BELLATIXGraphics.gtext((xpile + sl) / 2.0 / m_PileGroupAnalysisDocuments.Conv0,
+                                        (ypile + st) / 2.0 / m_PileGroupAnalysisDocuments.Conv0, buf, 0);
                         }
                     }
                 }
@@ -836,38 +836,38 @@ namespace BELLATIX
                 _BELLATIXGraphics.m_BELLATIXGraphics.ctext = 1;
 
                 // The resultant is marked by two crossing 24 unit diagonals centred on force_cg.
-                a = m_PileGroupAnalysisDocuments.pile.force_cg[0] + 12.0;
+                x1 = m_PileGroupAnalysisDocuments.pile.force_cg[0] + 12.0;
 
-                q = a - 24.0;
+                x2 = x1 - 24.0;
 
-                r = -m_PileGroupAnalysisDocuments.pile.force_cg[2] + 12.0;
+                y1 = -m_PileGroupAnalysisDocuments.pile.force_cg[2] + 12.0;
 
-                dy = r - 24.0;
+                y2 = y1 - 24.0;
 
-                _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness(a / m_PileGroupAnalysisDocuments.Conv0, r / m_PileGroupAnalysisDocuments.Conv0,
-                q / m_PileGroupAnalysisDocuments.Conv0,
-                            dy / m_PileGroupAnalysisDocuments.Conv0,
+                _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness(x1 / m_PileGroupAnalysisDocuments.Conv0, y1 / m_PileGroupAnalysisDocuments.Conv0,
+                x2 / m_PileGroupAnalysisDocuments.Conv0,
+                            y2 / m_PileGroupAnalysisDocuments.Conv0,
                             2.0, 255, 0, 0, 255, 1);
-                xleft = (a + q) / 2.0 / m_PileGroupAnalysisDocuments.Conv0;
-                ytop = (r + dy) / 2.0 / m_PileGroupAnalysisDocuments.Conv0;
+                xc = (x1 + x2) / 2.0 / m_PileGroupAnalysisDocuments.Conv0;
+                yc = (y1 + y2) / 2.0 / m_PileGroupAnalysisDocuments.Conv0;
                 // The circle radius is half the vertical span times sqrt(2), 12*sqrt(2) ≈ 16.97,
                 // so it passes through the ends of the cross.
-                xright = Math.Abs((r - dy) / 2.0) * Math.Sqrt(2.0) /
+                radius = Math.Abs((y1 - y2) / 2.0) * Math.Sqrt(2.0) /
                             m_PileGroupAnalysisDocuments.Conv0;
 
-                _BELLATIXGraphics.m_BELLATIXGraphics.arc(xleft, ytop, 0.0, Math.PI * 2.0,
-                            xright, 255, 0, 0, 255);
+                _BELLATIXGraphics.m_BELLATIXGraphics.arc(xc, yc, 0.0, Math.PI * 2.0,
+                            radius, 255, 0, 0, 255);
 
-                a = m_PileGroupAnalysisDocuments.pile.force_cg[0] - 12.0;
+                x1 = m_PileGroupAnalysisDocuments.pile.force_cg[0] - 12.0;
 
-                q = a + 24.0;
+                x2 = x1 + 24.0;
 
-                r = -m_PileGroupAnalysisDocuments.pile.force_cg[2] + 12.0;
+                y1 = -m_PileGroupAnalysisDocuments.pile.force_cg[2] + 12.0;
 
-                dy = r - 24.0;
-                _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness(a / m_PileGroupAnalysisDocuments.Conv0, r / m_PileGroupAnalysisDocuments.Conv0,
-                q / m_PileGroupAnalysisDocuments.Conv0,
-                            dy / m_PileGroupAnalysisDocuments.Conv0,
+                y2 = y1 - 24.0;
+                _BELLATIXGraphics.m_BELLATIXGraphics.LineWithThickness(x1 / m_PileGroupAnalysisDocuments.Conv0, y1 / m_PileGroupAnalysisDocuments.Conv0,
+                x2 / m_PileGroupAnalysisDocuments.Conv0,
+                            y2 / m_PileGroupAnalysisDocuments.Conv0,
                             2.0, 255, 0, 0, 255, 1);
 
                 /* set to HTML protocol */

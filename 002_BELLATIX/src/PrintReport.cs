@@ -40,15 +40,15 @@ namespace BELLATIX
                  int  jnum = 0;
                  int  Para1;
 
-                 double  stressmin, ctop = 0.0, cbot, area, sdel = 0.0, deli = 0.0, delp = 0.0;
-                 double  se, force_r, ssub = 0.0, scen, scen1, scen2, scen3, Deltay, sav_sub = 0.0;
+                 double  stressmin, pointLoad = 0.0, momentConv, conv, sdel = 0.0, deli = 0.0, delp = 0.0;
+                 double  ca, sa, ssub = 0.0, cb, sb, cg, sg, Deltay, sav_sub = 0.0;
 
                  double[,] force = new double [12, 1];
-                 double[,] displ = new double[12, 1];
+                 double[,] spring = new double[12, 1];
                  double[,] disp1 = new double[6, 1];
 
                  double pg_ymin, pg_ymax;
-                 double xv;
+                 double ytip;
 
                 double[] elem_sum = new double [6];
                 double[] elem_max = new double [6];
@@ -67,11 +67,11 @@ namespace BELLATIX
                     // 1.326 rad (76 degrees). A zero batter leaves the pile vertical at pi/2.
                     if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_batter[j]))
                     {
-                        m_PileGroupAnalysisDocuments.beta = (Convert.ToDouble(((Math.PI / 2.0) - Math.Atan(m_PileGroupAnalysisDocuments.pile.pile_batter[j]))));
+                        m_PileGroupAnalysisDocuments.beta = (Math.PI / 2.0) - Math.Atan(m_PileGroupAnalysisDocuments.pile.pile_batter[j]);
                     }
                     else
                     {
-                        m_PileGroupAnalysisDocuments.beta = Convert.ToDouble((Math.PI / 2.0));
+                        m_PileGroupAnalysisDocuments.beta = Math.PI / 2.0;
                     }
 
                     if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]))
@@ -84,7 +84,7 @@ namespace BELLATIX
                         {
                             // When only alpha is set, beta is nudged just below exactly vertical.
                             // This only changes beta for piles with an alpha and no batter.
-                            m_PileGroupAnalysisDocuments.beta = (Convert.ToDouble(m_PileGroupAnalysisDocuments.beta - 0.0001));
+                            m_PileGroupAnalysisDocuments.beta = m_PileGroupAnalysisDocuments.beta - 0.0001;
                         }
                     }
                     // r is reset to identity for every pile, so a pile without a rotation never
@@ -107,34 +107,34 @@ namespace BELLATIX
                         }
                     }
                     // beta is never zero here: it is pi/2 or pi/2 - atan of a finite batter. So
-                    // this block runs for every pile, and the third term is always false.
-                    if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]) || Convert.ToBoolean(m_PileGroupAnalysisDocuments.beta) || Convert.ToBoolean(0))
+                    // this block runs for every pile.
+                    if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]) || Convert.ToBoolean(m_PileGroupAnalysisDocuments.beta))
                     {
-                        se = Math.Cos(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]);
-                        force_r = Math.Sin(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]);
-                        scen = Math.Cos(m_PileGroupAnalysisDocuments.beta);
-                        scen1 = Math.Sin(m_PileGroupAnalysisDocuments.beta);
-                        // The third rotation angle is fixed at zero, so scen2 = 1 and scen3 = 0.
-                        // The terms multiplied by scen3 therefore drop out of r.
-                        scen2 = Math.Cos(0);
-                        scen3 = Math.Sin(0);
-                        m_PileGroupAnalysisDocuments.r[0, 0] = ((scen2 * se) + (scen3 * scen1 * force_r));
-                        m_PileGroupAnalysisDocuments.r[0, 1] = (scen3 * scen);
-                        m_PileGroupAnalysisDocuments.r[0, 2] = -(force_r * scen2) + (se * scen3 * scen1);
-                        m_PileGroupAnalysisDocuments.r[1, 0] = -((scen3 * se) - (force_r * scen2 * scen1));
-                        m_PileGroupAnalysisDocuments.r[1, 1] = (scen2 * scen);
-                        m_PileGroupAnalysisDocuments.r[1, 2] = ((force_r * scen3) + (se * scen2 * scen1));
-                        m_PileGroupAnalysisDocuments.r[2, 0] = (force_r * scen);
-                        m_PileGroupAnalysisDocuments.r[2, 1] = -scen1;
-                        m_PileGroupAnalysisDocuments.r[2, 2] = (se * scen);
+                        ca = Math.Cos(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]);
+                        sa = Math.Sin(m_PileGroupAnalysisDocuments.pile.pile_alpha[j]);
+                        cb = Math.Cos(m_PileGroupAnalysisDocuments.beta);
+                        sb = Math.Sin(m_PileGroupAnalysisDocuments.beta);
+                        // The third rotation angle is fixed at zero, so cg = 1 and sg = 0.
+                        // The terms multiplied by sg therefore drop out of r.
+                        cg = Math.Cos(0);
+                        sg = Math.Sin(0);
+                        m_PileGroupAnalysisDocuments.r[0, 0] = ((cg * ca) + (sg * sb * sa));
+                        m_PileGroupAnalysisDocuments.r[0, 1] = (sg * cb);
+                        m_PileGroupAnalysisDocuments.r[0, 2] = -(sa * cg) + (ca * sg * sb);
+                        m_PileGroupAnalysisDocuments.r[1, 0] = -((sg * ca) - (sa * cg * sb));
+                        m_PileGroupAnalysisDocuments.r[1, 1] = (cg * cb);
+                        m_PileGroupAnalysisDocuments.r[1, 2] = ((sa * sg) + (ca * cg * sb));
+                        m_PileGroupAnalysisDocuments.r[2, 0] = (sa * cb);
+                        m_PileGroupAnalysisDocuments.r[2, 1] = -sb;
+                        m_PileGroupAnalysisDocuments.r[2, 2] = (ca * cb);
                     }
                     // The group's vertical range runs from the highest pile top to the lowest pile
                     // tip.
                     pg_ymax = Math.Max(pg_ymax, m_PileGroupAnalysisDocuments.pile.pile_xyz[1, j]);
-                    // r[2,1] = -sin(beta), so xv is the pile tip's y coordinate. For example, a
+                    // r[2,1] = -sin(beta), so ytip is the pile tip's y coordinate. For example, a
                     // vertical pile with top y = 0 and length 10 reaches y = -10.
-                    xv = m_PileGroupAnalysisDocuments.pile.pile_xyz[1, j] + (m_PileGroupAnalysisDocuments.pile.pile_length[j] * m_PileGroupAnalysisDocuments.r[2, 1]);
-                    pg_ymin = Math.Min(pg_ymin, xv);
+                    ytip = m_PileGroupAnalysisDocuments.pile.pile_xyz[1, j] + (m_PileGroupAnalysisDocuments.pile.pile_length[j] * m_PileGroupAnalysisDocuments.r[2, 1]);
+                    pg_ymin = Math.Min(pg_ymin, ytip);
 
                 }
 
@@ -173,31 +173,31 @@ namespace BELLATIX
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
                 // Section areas are divided by the length conversion squared.
-                area = (m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10);
-                sMsg = string.Format(Cescns.scns[89], (m_PileGroupAnalysisDocuments.pile.pile_area / area), m_PileGroupAnalysisDocuments.ABBR10);
+                conv = (m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10);
+                sMsg = string.Format(Cescns.scns[89], (m_PileGroupAnalysisDocuments.pile.pile_area / conv), m_PileGroupAnalysisDocuments.ABBR10);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
-                sMsg = string.Format(Cescns.scns[90], (m_PileGroupAnalysisDocuments.pile.area_point / area), m_PileGroupAnalysisDocuments.ABBR10);
+                sMsg = string.Format(Cescns.scns[90], (m_PileGroupAnalysisDocuments.pile.area_point / conv), m_PileGroupAnalysisDocuments.ABBR10);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
                 // The modulus is a force-per-area quantity, so it divides by Conv4 / Conv5^2.
-                area = ((m_PileGroupAnalysisDocuments.Conv4 / m_PileGroupAnalysisDocuments.Conv5) / m_PileGroupAnalysisDocuments.Conv5);
-                sMsg = string.Format(Cescns.scns[91], (m_PileGroupAnalysisDocuments.pile.pile_emod / area), m_PileGroupAnalysisDocuments.ABBR4, m_PileGroupAnalysisDocuments.ABBR5);
+                conv = ((m_PileGroupAnalysisDocuments.Conv4 / m_PileGroupAnalysisDocuments.Conv5) / m_PileGroupAnalysisDocuments.Conv5);
+                sMsg = string.Format(Cescns.scns[91], (m_PileGroupAnalysisDocuments.pile.pile_emod / conv), m_PileGroupAnalysisDocuments.ABBR4, m_PileGroupAnalysisDocuments.ABBR5);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
                 // The moments of inertia and J use the length conversion to the fourth power. This
-                // area value is reused at 167 and 171.
-                area = ((m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10) * m_PileGroupAnalysisDocuments.Conv10) * m_PileGroupAnalysisDocuments.Conv10;
-                sMsg = string.Format(Cescns.scns[92], (m_PileGroupAnalysisDocuments.pile.pile_ix / area), m_PileGroupAnalysisDocuments.ABBR10);
+                // factor is reused for Iy and J below.
+                conv = ((m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10) * m_PileGroupAnalysisDocuments.Conv10) * m_PileGroupAnalysisDocuments.Conv10;
+                sMsg = string.Format(Cescns.scns[92], (m_PileGroupAnalysisDocuments.pile.pile_ix / conv), m_PileGroupAnalysisDocuments.ABBR10);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
                 if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_depth))
                 {
-                    sMsg = string.Format(Cescns.scns[93], (m_PileGroupAnalysisDocuments.pile.pile_iy / area), m_PileGroupAnalysisDocuments.ABBR10);
+                    sMsg = string.Format(Cescns.scns[93], (m_PileGroupAnalysisDocuments.pile.pile_iy / conv), m_PileGroupAnalysisDocuments.ABBR10);
                     m_FnPrint.fnprint(sMsg);
                     linesprinted += 1;
                 }
-                sMsg = string.Format(Cescns.scns[94], (m_PileGroupAnalysisDocuments.pile.pile_j / area), m_PileGroupAnalysisDocuments.ABBR10);
+                sMsg = string.Format(Cescns.scns[94], (m_PileGroupAnalysisDocuments.pile.pile_j / conv), m_PileGroupAnalysisDocuments.ABBR10);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
                 sMsg = string.Format(Cescns.scns[95], m_PileGroupAnalysisDocuments.pile.vert_reduct_fact);
@@ -209,16 +209,16 @@ namespace BELLATIX
                 linesprinted += 1;
 
                 // The page reservation grows by one line when solve_type is nonzero, which matches
-                // the extra xmax line printed at 196.
+                // the extra xmax line printed below.
                 m_FnPrint.fnpage(80, 5 + solve_type, -1, -1);
                 m_FnPrint.fnprint(Cescns.scns[97]);
                 // The subgrade coefficients As, Bs and the point modulus are converted by Conv2 /
                 // Conv0^3, a force per length cubed.
-                area = ((m_PileGroupAnalysisDocuments.Conv2 / m_PileGroupAnalysisDocuments.Conv0) / m_PileGroupAnalysisDocuments.Conv0) / m_PileGroupAnalysisDocuments.Conv0;
-                sMsg = string.Format(Cescns.scns[98], (m_PileGroupAnalysisDocuments.pile.As / area), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0);
+                conv = ((m_PileGroupAnalysisDocuments.Conv2 / m_PileGroupAnalysisDocuments.Conv0) / m_PileGroupAnalysisDocuments.Conv0) / m_PileGroupAnalysisDocuments.Conv0;
+                sMsg = string.Format(Cescns.scns[98], (m_PileGroupAnalysisDocuments.pile.As / conv), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
-                sMsg = string.Format(Cescns.scns[99], (m_PileGroupAnalysisDocuments.pile.Bs / area), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0);
+                sMsg = string.Format(Cescns.scns[99], (m_PileGroupAnalysisDocuments.pile.Bs / conv), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
                 sMsg = string.Format(Cescns.scns[100], m_PileGroupAnalysisDocuments.pile.Expo);
@@ -241,7 +241,7 @@ namespace BELLATIX
 
                 m_FnPrint.fnprint(Cescns.scns[102]);
                 linesprinted += 1;
-                sMsg = string.Format(Cescns.scns[103], (m_PileGroupAnalysisDocuments.pile.point_submod / area), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0);
+                sMsg = string.Format(Cescns.scns[103], (m_PileGroupAnalysisDocuments.pile.point_submod / conv), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0);
                 m_FnPrint.fnprint(sMsg);
                 linesprinted += 1;
 
@@ -250,7 +250,7 @@ namespace BELLATIX
                     m_FnPrint.fnprint(Cescns.scns[104]);
                     // The shear transfer is force per area, so here it is converted by Conv2 /
                     // Conv0^2.
-                    area = ((m_PileGroupAnalysisDocuments.Conv2 / m_PileGroupAnalysisDocuments.Conv0) / m_PileGroupAnalysisDocuments.Conv0);
+                    conv = ((m_PileGroupAnalysisDocuments.Conv2 / m_PileGroupAnalysisDocuments.Conv0) / m_PileGroupAnalysisDocuments.Conv0);
 
                     // Loop for all 10
 
@@ -261,11 +261,11 @@ namespace BELLATIX
                         // Deltay deep: for Deltay = 20, band j covers 2j to 2j + 2.
                         if (!Convert.ToBoolean(j))
                         {
-                            sMsg = string.Format(Cescns.scns[105], (Deltay * j / 10.0 / m_PileGroupAnalysisDocuments.Conv0), m_PileGroupAnalysisDocuments.ABBR0, (Deltay * (1 + j) / 10.0 / m_PileGroupAnalysisDocuments.Conv0), m_PileGroupAnalysisDocuments.ABBR0, (m_PileGroupAnalysisDocuments.pile.shear_transfer[j] / area), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0, (m_PileGroupAnalysisDocuments.pile.slip[j] / m_PileGroupAnalysisDocuments.Conv10), m_PileGroupAnalysisDocuments.ABBR10);
+                            sMsg = string.Format(Cescns.scns[105], (Deltay * j / 10.0 / m_PileGroupAnalysisDocuments.Conv0), m_PileGroupAnalysisDocuments.ABBR0, (Deltay * (1 + j) / 10.0 / m_PileGroupAnalysisDocuments.Conv0), m_PileGroupAnalysisDocuments.ABBR0, (m_PileGroupAnalysisDocuments.pile.shear_transfer[j] / conv), m_PileGroupAnalysisDocuments.ABBR2, m_PileGroupAnalysisDocuments.ABBR0, (m_PileGroupAnalysisDocuments.pile.slip[j] / m_PileGroupAnalysisDocuments.Conv10), m_PileGroupAnalysisDocuments.ABBR10);
                         }
                         else
                         {
-                            sMsg = string.Format(Cescns.scns[127], (Deltay * j / 10.0 / m_PileGroupAnalysisDocuments.Conv0), (Deltay * (1 + j) / 10.0 / m_PileGroupAnalysisDocuments.Conv0), (m_PileGroupAnalysisDocuments.pile.shear_transfer[j] / area), (m_PileGroupAnalysisDocuments.pile.slip[j] / m_PileGroupAnalysisDocuments.Conv10));
+                            sMsg = string.Format(Cescns.scns[127], (Deltay * j / 10.0 / m_PileGroupAnalysisDocuments.Conv0), (Deltay * (1 + j) / 10.0 / m_PileGroupAnalysisDocuments.Conv0), (m_PileGroupAnalysisDocuments.pile.shear_transfer[j] / conv), (m_PileGroupAnalysisDocuments.pile.slip[j] / m_PileGroupAnalysisDocuments.Conv10));
                         }
 
                         m_FnPrint.fnprint(sMsg);
@@ -368,11 +368,11 @@ namespace BELLATIX
                 for (j = 0; j < m_PileGroupAnalysisDocuments.pile.numpiles; j++)
                 {
 
-                    // beta is recomputed without the alpha nudge from line 74. It drives the
+                    // beta is recomputed without the alpha nudge above. It drives the
                     // vertical share of the axial forces below.
                     m_PileGroupAnalysisDocuments.beta = Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_batter[j]) ? (Math.PI / 2.0) - Math.Atan(m_PileGroupAnalysisDocuments.pile.pile_batter[j]) : Math.PI / 2.0;
-                    scen1 = Math.Sin(m_PileGroupAnalysisDocuments.beta);
-                    scen = Math.Cos(m_PileGroupAnalysisDocuments.beta);
+                    sb = Math.Sin(m_PileGroupAnalysisDocuments.beta);
+                    cb = Math.Cos(m_PileGroupAnalysisDocuments.beta);
                     if (Convert.ToBoolean(m_PileGroupAnalysisDocuments.pile.pile_length[j]))
                     {
                         for (k = 0; k < 6; k++)
@@ -390,7 +390,7 @@ namespace BELLATIX
                             // jnum ends as the 1-based index of the pile's 10th shaft element
                             // record, so jnum - 9 is its first element. For example, with records
                             // 0 to 9, jnum = 10 and the first element is 1.
-                            jnum = Convert.ToInt32(i + 1);
+                            jnum = i + 1;
                             force = Utils.GetRecord2D(forc_matrices, i, 12);
                             if (k == 0)
                             {
@@ -427,8 +427,8 @@ namespace BELLATIX
                         // third is the skin friction element.
                         for (k = 0; k < 11; k++)
                         {
-                            displ = Utils.GetRecord2D(forc_matrices, i, 12);
-                            sav_sub += (-1 * displ[2, 0] * scen);
+                            spring = Utils.GetRecord2D(forc_matrices, i, 12);
+                            sav_sub += (-1 * spring[2, 0] * cb);
                             i += 1;
                             i += 1;
                             force = Utils.GetRecord2D(forc_matrices, i, 12);
@@ -448,28 +448,28 @@ namespace BELLATIX
                             if (!Convert.ToBoolean(k))
                             {
                                 // The first friction element's force is added into the axial
-                                // column total printed at 394.
+                                // column total printed in the results row.
                                 elem_sum[2] -= force[2, 0];
                             }
                             // The skin friction's vertical component is taken with sin(beta) and
                             // summed over all piles.
-                            sdel += (force[2, 0] * scen1);
+                            sdel += (force[2, 0] * sb);
                             i += 1;
                         }
                         // The final record of each pile is the point element; its force is the
                         // pile point load.
                         force = Utils.GetRecord2D(forc_matrices, i, 12);
-                        ctop = Convert.ToDouble(force[2, 0]);
-                        ssub += (ctop * scen1);
+                        pointLoad = force[2, 0];
+                        ssub += (pointLoad * sb);
                         i += 1;
 
-                        area = (m_PileGroupAnalysisDocuments.Conv13 / m_PileGroupAnalysisDocuments.Conv14) / m_PileGroupAnalysisDocuments.Conv14;
-                        cbot = ((m_PileGroupAnalysisDocuments.Conv13 * m_PileGroupAnalysisDocuments.Conv14));
+                        conv = (m_PileGroupAnalysisDocuments.Conv13 / m_PileGroupAnalysisDocuments.Conv14) / m_PileGroupAnalysisDocuments.Conv14;
+                        momentConv = ((m_PileGroupAnalysisDocuments.Conv13 * m_PileGroupAnalysisDocuments.Conv14));
                         delp += deli;
                         // Skin friction per unit area is peak times 10 divided by length and
                         // perimeter. For example, a peak of -5 with length 10 and perimeter 2
                         // gives 5 * 10 / 10 / 2 = 2.5 before unit conversion.
-                        sMsg = string.Format(Cescns.scns[126], (j + 1), (jnum - 9), -elem_sum[2] / m_PileGroupAnalysisDocuments.Conv13, elem_sum[3] / cbot, -elem_sum[4] / cbot, elem_sum[5] / cbot, -ctop / m_PileGroupAnalysisDocuments.Conv13, -stressmin * 10 / m_PileGroupAnalysisDocuments.pile.pile_length[j] / m_PileGroupAnalysisDocuments.pile.pile_perimeter / area, elem_max[0] / m_PileGroupAnalysisDocuments.Conv11, elem_max[2] / m_PileGroupAnalysisDocuments.Conv11, elem_max[1] / m_PileGroupAnalysisDocuments.Conv11);
+                        sMsg = string.Format(Cescns.scns[126], (j + 1), (jnum - 9), -elem_sum[2] / m_PileGroupAnalysisDocuments.Conv13, elem_sum[3] / momentConv, -elem_sum[4] / momentConv, elem_sum[5] / momentConv, -pointLoad / m_PileGroupAnalysisDocuments.Conv13, -stressmin * 10 / m_PileGroupAnalysisDocuments.pile.pile_length[j] / m_PileGroupAnalysisDocuments.pile.pile_perimeter / conv, elem_max[0] / m_PileGroupAnalysisDocuments.Conv11, elem_max[2] / m_PileGroupAnalysisDocuments.Conv11, elem_max[1] / m_PileGroupAnalysisDocuments.Conv11);
                         m_FnPrint.fnprint(sMsg);
                     }
                 }

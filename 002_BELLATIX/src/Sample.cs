@@ -24,13 +24,13 @@ namespace BELLATIX
         /// next array slot between calls, because each call handles a single "name = value" line.
         /// They are reset only in the finally block of ReadInputData.
         /// </summary>
-        static public int i=0;
-        static public int j = 0;
-        static public int a = 0;
-        static public int b = 0;
-        static public int c = 0;
-        static public int K = 0;
-        static public int L = 0;
+        static public int xyzRow=0;
+        static public int xyzPile = 0;
+        static public int lengthPile = 0;
+        static public int bearingPile = 0;
+        static public int batterPile = 0;
+        static public int shearBand = 0;
+        static public int slipBand = 0;
         private Error m_Error;
         private PileGroupAnalysisDocuments m_PileGroupAnalysisDocuments;
         private int m_previousLoadID;
@@ -129,13 +129,13 @@ namespace BELLATIX
                 // The finally block resets every slot counter even when a malformed entry throws.
                 // Without it, the next file read would continue filling arrays from where this one
                 // stopped. The file is also closed here on both paths.
-                L=0;
-                K=0;
-                i = 0;
-                j = 0;
-                a = 0;
-                b = 0;
-                c = 0;
+                slipBand=0;
+                shearBand=0;
+                xyzRow = 0;
+                xyzPile = 0;
+                lengthPile = 0;
+                bearingPile = 0;
+                batterPile = 0;
                 this.close();
             }
             this.m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
@@ -428,14 +428,14 @@ namespace BELLATIX
             {
                 // The top and bottom fixity answers are stored as the raw trimmed text with no
                 // validation.
-                m_PileGroupAnalysisDocuments.pile.fixed_top = Convert.ToString(Value);
+                m_PileGroupAnalysisDocuments.pile.fixed_top = Value;
                 return true;
             }
 
             if (String.Compare(type, InputDataHeader.GetPileInformation(PileInformationData.PileFixedatBottom), true) == 0)
             {
 
-                m_PileGroupAnalysisDocuments.pile.fixed_bot = Convert.ToString(Value);
+                m_PileGroupAnalysisDocuments.pile.fixed_bot = Value;
                 return true;
             }
             if (String.Compare(type, InputDataHeader.GetPileInformation(PileInformationData.PileWidth), true) == 0)
@@ -444,7 +444,7 @@ namespace BELLATIX
                 // in the file depends on the machine's regional settings.
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_width = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_width = Output;
                     return true;
                 }
                 else
@@ -457,7 +457,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_depth = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_depth = Output;
                     return true;
                 }
                 else
@@ -470,7 +470,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_perimeter = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_perimeter = Output;
                     return true;
                 }
                 else
@@ -483,7 +483,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_area = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_area = Output;
                     return true;
                 }
                 else
@@ -497,7 +497,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.area_point = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.area_point = Output;
                     return true;
                 }
                 else
@@ -510,7 +510,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_emod = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_emod = Output;
                     return true;
                 }
                 else
@@ -523,7 +523,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_ix = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_ix = Output;
                     return true;
                 }
                 else
@@ -536,7 +536,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_iy = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_iy = Output;
                     return true;
                 }
                 else
@@ -549,7 +549,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.pile_j = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.pile_j = Output;
                     return true;
                 }
                 else
@@ -562,7 +562,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.vert_reduct_fact = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.vert_reduct_fact = Output;
                     return true;
                 }
                 else
@@ -575,7 +575,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.lateral_reduct_fact = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.lateral_reduct_fact = Output;
                     return true;
                 }
                 else
@@ -589,7 +589,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.maxx = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.maxx = Output;
                     return true;
                 }
                 else
@@ -602,7 +602,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.maxy = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.maxy = Output;
                     return true;
                 }
                 else
@@ -615,7 +615,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.maxz = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.maxz = Output;
                     return true;
                 }
                 else
@@ -641,7 +641,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.force_cg[0] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.force_cg[0] = Output;
                     return true;
                 }
                 else
@@ -655,7 +655,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.force_cg[1] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.force_cg[1] = Output;
                     return true;
                 }
                 else
@@ -668,7 +668,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.force_cg[2] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.force_cg[2] = Output;
                     return true;
                 }
                 else
@@ -681,7 +681,7 @@ namespace BELLATIX
              {
                  if (double.TryParse(Value, out Output))
                  {
-                     m_PileGroupAnalysisDocuments.pile.forces[0] = Convert.ToDouble(Output);
+                     m_PileGroupAnalysisDocuments.pile.forces[0] = Output;
                      return true;
                  }
                  else
@@ -694,7 +694,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.forces[1] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.forces[1] = Output;
                     return true;
                 }
                 else
@@ -708,7 +708,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.forces[2] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.forces[2] = Output;
                     return true;
                 }
                 else
@@ -721,7 +721,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.forces[3] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.forces[3] = Output;
                     return true;
                 }
                 else
@@ -734,7 +734,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.forces[4] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.forces[4] = Output;
                     return true;
                 }
                 else
@@ -747,7 +747,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.forces[5] = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.forces[5] = Output;
                     return true;
                 }
                 else
@@ -762,7 +762,7 @@ namespace BELLATIX
         }
         /// <summary>
         /// Reads the soil parameters. Scalar keys overwrite on repeat. SHEAR and SLIP append to
-        /// 10-slot tables through the static counters K and L.
+        /// 10-slot tables through the static counters shearBand and slipBand.
         /// </summary>
         private bool InputPileSoilDataReader(string type, string Value, ref Error error)
         {
@@ -772,7 +772,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.As = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.As = Output;
                     return true;
                 }
                 else
@@ -785,7 +785,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.Bs = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.Bs = Output;
                     return true;
                 }
                 else
@@ -798,7 +798,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.Expo = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.Expo = Output;
                     return true;
                 }
                 else
@@ -812,7 +812,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.xmax= Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.xmax= Output;
                     return true;
                 }
                 else
@@ -825,7 +825,7 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    m_PileGroupAnalysisDocuments.pile.point_submod = Convert.ToDouble(Output);
+                    m_PileGroupAnalysisDocuments.pile.point_submod = Output;
                     return true;
                 }
                 else
@@ -839,13 +839,13 @@ namespace BELLATIX
                 // SHEAR accepts at most 10 entries, one array slot per line, in file order. The
                 // while only guards the index: each pass returns at once. An 11th entry skips the
                 // loop and ends in return false.
-                while (K < 10)
+                while (shearBand < 10)
                 {
                     if (double.TryParse(Value, out Output))
                     {
 
-                        m_PileGroupAnalysisDocuments.pile.shear_transfer[K] = Convert.ToDouble(Output);
-                        K++;
+                        m_PileGroupAnalysisDocuments.pile.shear_transfer[shearBand] = Output;
+                        shearBand++;
                         return true;
                     }
                     else
@@ -858,15 +858,15 @@ namespace BELLATIX
             }
             if (String.Compare(type, InputDataHeader.GetSoilData(PileSoilData.SLIP), true) == 0)
             {
-                // SLIP follows the same 10-entry cap as SHEAR. Its index L is separate, so SHEAR
+                // SLIP follows the same 10-entry cap as SHEAR. Its index slipBand is separate, so SHEAR
                 // and SLIP lines may be interleaved.
-                while (L < 10)
+                while (slipBand < 10)
                 {
                     if (double.TryParse(Value, out Output))
                     {
 
-                        m_PileGroupAnalysisDocuments.pile.slip[L] = Convert.ToDouble(Output);
-                        L++;
+                        m_PileGroupAnalysisDocuments.pile.slip[slipBand] = Output;
+                        slipBand++;
                         return true;
                     }
                     else
@@ -889,24 +889,24 @@ namespace BELLATIX
             
                 if (String.Compare(type, InputDataHeader.GetJobInformationData(JobInformationENUM.JobID), true) == 0)
                 {                    
-                    m_PileGroupAnalysisDocuments.pile.jobID = Convert.ToString (Value );
+                    m_PileGroupAnalysisDocuments.pile.jobID = Value;
                     return true;
                 }
 
                 if (String.Compare(type, InputDataHeader.GetJobInformationData(JobInformationENUM.PileID), true) == 0)
                 {
-                    m_PileGroupAnalysisDocuments.pile.pileID = Convert.ToString(Value);
+                    m_PileGroupAnalysisDocuments.pile.pileID = Value;
                     return true;
                 }
 
                 if (String.Compare(type, InputDataHeader.GetJobInformationData(JobInformationENUM.JobDiscription), true) == 0)
                 {
-                    m_PileGroupAnalysisDocuments.pile.jobdiscription = Convert.ToString(Value);
+                    m_PileGroupAnalysisDocuments.pile.jobdiscription = Value;
                     return true;
                 }
                 if (String.Compare(type, InputDataHeader.GetJobInformationData(JobInformationENUM.DesignedBy ), true) == 0)
                 {
-                    m_PileGroupAnalysisDocuments.pile.designedBy = Convert.ToString(Value);
+                    m_PileGroupAnalysisDocuments.pile.designedBy = Value;
                     return true;
                 }
                   
@@ -916,8 +916,9 @@ namespace BELLATIX
         }
 
        /// <summary>
-       /// Fills the per-pile arrays from repeated keys. The static counters i, j, a, b and c give
-       /// the next slot, so the order of lines in the file decides which pile gets each value.
+       /// Fills the per-pile arrays from repeated keys. The static counters xyzRow, xyzPile,
+       /// lengthPile, bearingPile and batterPile give the next slot, so the order of lines in the
+       /// file decides which pile gets each value.
        /// </summary>
        public bool InputPileLocationDataReader(string type, string Value, ref Error error)
         {
@@ -927,18 +928,18 @@ namespace BELLATIX
             {
                 if (double.TryParse(Value, out Output))
                 {
-                    // Pile coordinates are stored column by column. j is the pile index and i is
-                    // the coordinate row. After numpiles values j wraps to 0 and i moves to the
-                    // next row. With numpiles = 3, the 1st to 3rd pile_XYZ entries fill [0,0..2]
+                    // Pile coordinates are stored column by column. xyzPile is the pile index and
+                    // xyzRow the coordinate row. After numpiles values xyzPile wraps to 0 and
+                    // xyzRow moves to the next row. With numpiles = 3, the 1st to 3rd pile_XYZ entries fill [0,0..2]
                     // and the 4th goes to [1,0]. "No of Piles" must therefore be read before this
                     // section, or the wrap point is wrong.
-                    if (j > m_PileGroupAnalysisDocuments.pile.numpiles - 1)
+                    if (xyzPile > m_PileGroupAnalysisDocuments.pile.numpiles - 1)
                     {
-                        j = 0;
-                        i++;
+                        xyzPile = 0;
+                        xyzRow++;
                     }
-                    m_PileGroupAnalysisDocuments.pile.pile_xyz[i, j] = Convert.ToDouble(Output);
-                    j++;                    
+                    m_PileGroupAnalysisDocuments.pile.pile_xyz[xyzRow, xyzPile] = Output;
+                    xyzPile++;                    
                     return true;
 
 
@@ -954,16 +955,16 @@ namespace BELLATIX
             if (String.Compare(type, InputDataHeader.GetPileLocationData(PilelocationENUM.Length), true) == 0)
             {
 
-                // Each "Length" entry fills the next pile, in file order. Once a reaches numpiles
+                // Each "Length" entry fills the next pile, in file order. Once lengthPile reaches numpiles
                 // the loop body is skipped and the method falls through to return false, so any
                 // extra "Length" entry stops the whole read with an exception.
-                while (a < m_PileGroupAnalysisDocuments.pile.numpiles)
+                while (lengthPile < m_PileGroupAnalysisDocuments.pile.numpiles)
                 {
                     if (double.TryParse(Value, out Output))
                     {
 
-                        m_PileGroupAnalysisDocuments.pile.pile_length[a]  = Convert.ToDouble(Output);                        
-                        a++;                      
+                        m_PileGroupAnalysisDocuments.pile.pile_length[lengthPile]  = Output;                        
+                        lengthPile++;                      
                        
                         return true;
 
@@ -981,13 +982,13 @@ namespace BELLATIX
                                 
                 // Bearing values are assigned per pile in file order, like Length. An entry beyond
                 // numpiles falls through to return false and aborts reading.
-                while (b < m_PileGroupAnalysisDocuments.pile.numpiles)
+                while (bearingPile < m_PileGroupAnalysisDocuments.pile.numpiles)
                 {
                     if (double.TryParse(Value, out Output))
                     {
                         
-                      m_PileGroupAnalysisDocuments.pile.pile_alpha[b] = Convert.ToDouble(Output);
-                      b++;
+                      m_PileGroupAnalysisDocuments.pile.pile_alpha[bearingPile] = Output;
+                      bearingPile++;
                       
                       return true;
 
@@ -1007,12 +1008,12 @@ namespace BELLATIX
                  
                  // Batter values are assigned per pile in file order. The count is capped at
                  // numpiles, and any surplus entry makes the method return false.
-                 while (c < m_PileGroupAnalysisDocuments.pile.numpiles)
+                 while (batterPile < m_PileGroupAnalysisDocuments.pile.numpiles)
                  {
                      if (double.TryParse(Value, out Output))
                      {
-                         m_PileGroupAnalysisDocuments.pile.pile_batter[c]  = Convert.ToDouble(Output);
-                         c++;                         
+                         m_PileGroupAnalysisDocuments.pile.pile_batter[batterPile]  = Output;
+                         batterPile++;                         
                          return true;
 
 

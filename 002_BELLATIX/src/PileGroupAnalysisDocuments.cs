@@ -23,7 +23,7 @@ namespace BELLATIX
         #endregion
 
         #region filepaths
-        public static string teporaryFilePath = "";
+        public static string temporaryFilePath = "";
         public static string deleteT1 = "";
         #endregion
 
@@ -172,196 +172,196 @@ namespace BELLATIX
         /// </summary>
         public double Conv0
         {
-            get { return m_unit[(int)m_com.units[0]].conv; }
+            get { return m_unit[m_com.units[0]].conv; }
         }
 
         public double Conv1
         {
-            get { return m_unit[(int)m_com.units[1]].conv; }
+            get { return m_unit[m_com.units[1]].conv; }
         }
 
         public double Conv2
         {
-            get { return m_unit[(int)m_com.units[2]].conv; }
+            get { return m_unit[m_com.units[2]].conv; }
         }
 
         public double Conv3
         {
-            get { return m_unit[(int)m_com.units[3]].conv; }
+            get { return m_unit[m_com.units[3]].conv; }
         }
 
         public double Conv4
         {
-            get { return m_unit[(int)m_com.units[4]].conv; }
+            get { return m_unit[m_com.units[4]].conv; }
         }
 
         public double Conv5
         {
-            get { return m_unit[(int)m_com.units[5]].conv; }
+            get { return m_unit[m_com.units[5]].conv; }
         }
 
         public double Conv6
         {
-            get { return m_unit[(int)m_com.units[6]].conv; }
+            get { return m_unit[m_com.units[6]].conv; }
         }
 
         public double Conv7
         {
-            get { return m_unit[(int)m_com.units[7]].conv; }
+            get { return m_unit[m_com.units[7]].conv; }
         }
 
         public double Conv8
         {
-            get { return m_unit[(int)m_com.units[8]].conv; }
+            get { return m_unit[m_com.units[8]].conv; }
         }
 
         public double Conv9
         {
-            get { return m_unit[(int)m_com.units[9]].conv; }
+            get { return m_unit[m_com.units[9]].conv; }
         }
 
         public double Conv10
         {
-            get { return m_unit[(int)m_com.units[10]].conv; }
+            get { return m_unit[m_com.units[10]].conv; }
         }
 
         public double Conv11
         {
-            get { return m_unit[(int)m_com.units[11]].conv; }
+            get { return m_unit[m_com.units[11]].conv; }
         }
 
         public double Conv12
         {
-            get { return m_unit[(int)m_com.units[12]].conv; }
+            get { return m_unit[m_com.units[12]].conv; }
         }
 
         public double Conv13
         {
-            get { return m_unit[(int)m_com.units[13]].conv; }
+            get { return m_unit[m_com.units[13]].conv; }
         }
 
         public double Conv14
         {
-            get { return m_unit[(int)m_com.units[14]].conv; }
+            get { return m_unit[m_com.units[14]].conv; }
         }
         public double Conv15
         {
-            get { return m_unit[(int)m_com.units[15]].conv; }
+            get { return m_unit[m_com.units[15]].conv; }
         }
         public double Conv16
         {
-            get { return m_unit[(int)m_com.units[16]].conv; }
+            get { return m_unit[m_com.units[16]].conv; }
         }
 
         public double Conv17
         {
-            get { return m_unit[(int)m_com.units[17]].conv; }
+            get { return m_unit[m_com.units[17]].conv; }
         }
 
         public double Conv18
         {
-            get { return m_unit[(int)m_com.units[18]].conv; }
+            get { return m_unit[m_com.units[18]].conv; }
         }
 
         public double Conv19
         {
-            get { return m_unit[(int)m_com.units[19]].conv; }
+            get { return m_unit[m_com.units[19]].conv; }
         }
 
         public double Conv20
         {
-            get { return m_unit[(int)m_com.units[20]].conv; }
+            get { return m_unit[m_com.units[20]].conv; }
         }
 
         public string ABBR0
         {
-            get { return m_unit[(int)m_com.units[0]].arr; }
+            get { return m_unit[m_com.units[0]].arr; }
         }
         public string ABBR1
         {
-            get { return m_unit[(int)m_com.units[1]].arr; }
+            get { return m_unit[m_com.units[1]].arr; }
         }
         public string ABBR2
         {
-            get { return m_unit[(int)m_com.units[2]].arr; }
+            get { return m_unit[m_com.units[2]].arr; }
         }
         public string ABBR3
         {
-            get { return m_unit[(int)m_com.units[3]].arr; }
+            get { return m_unit[m_com.units[3]].arr; }
         }
         public string ABBR4
         {
-            get { return m_unit[(int)m_com.units[4]].arr; }
+            get { return m_unit[m_com.units[4]].arr; }
         }
         public string ABBR5
         {
-            get { return m_unit[(int)m_com.units[5]].arr; }
+            get { return m_unit[m_com.units[5]].arr; }
         }
         public string ABBR6
         {
-            get { return m_unit[(int)m_com.units[6]].arr; }
+            get { return m_unit[m_com.units[6]].arr; }
         }
         public string ABBR7
         {
-            get { return m_unit[(int)m_com.units[7]].arr; }
+            get { return m_unit[m_com.units[7]].arr; }
         }
 
         public string ABBR8
         {
-            get { return m_unit[(int)m_com.units[8]].arr; }
+            get { return m_unit[m_com.units[8]].arr; }
         }
         public string ABBR9
         {
-            get { return m_unit[(int)m_com.units[9]].arr; }
+            get { return m_unit[m_com.units[9]].arr; }
         }
         public string ABBR10
         {
-            get { return m_unit[(int)m_com.units[10]].arr; }
+            get { return m_unit[m_com.units[10]].arr; }
         }
         public string ABBR11
         {
-            get { return m_unit[(int)m_com.units[11]].arr; }
+            get { return m_unit[m_com.units[11]].arr; }
         }
         public string ABBR12
         {
-            get { return m_unit[(int)m_com.units[12]].arr; }
+            get { return m_unit[m_com.units[12]].arr; }
         }
         public string ABBR13
         {
-            get { return m_unit[(int)m_com.units[13]].arr; }
+            get { return m_unit[m_com.units[13]].arr; }
         }
         public string ABBR14
         {
-            get { return m_unit[(int)m_com.units[14]].arr; }
+            get { return m_unit[m_com.units[14]].arr; }
         }
         public string ABBR15
         {
-            get { return m_unit[(int)m_com.units[15]].arr; }
+            get { return m_unit[m_com.units[15]].arr; }
         }
 
         public string ABBR16
         {
-            get { return m_unit[(int)m_com.units[16]].arr; }
+            get { return m_unit[m_com.units[16]].arr; }
         }
 
         public string ABBR17
         {
-            get { return m_unit[(int)m_com.units[17]].arr; }
+            get { return m_unit[m_com.units[17]].arr; }
         }
 
         public string ABBR18
         {
-            get { return m_unit[(int)m_com.units[18]].arr; }
+            get { return m_unit[m_com.units[18]].arr; }
         }
 
         public string ABBR19
         {
-            get { return m_unit[(int)m_com.units[19]].arr; }
+            get { return m_unit[m_com.units[19]].arr; }
         }
 
         public string ABBR20
         {
-            get { return m_unit[(int)m_com.units[20]].arr; }
+            get { return m_unit[m_com.units[20]].arr; }
         }
         private string m_strProjectName = "defaults";
         public string ProjectName
@@ -427,9 +427,7 @@ namespace BELLATIX
             // Default.bellatix appended.
             defaultfilePath = Directory.GetCurrentDirectory();
             deleteT1 = Directory.GetCurrentDirectory();
-            teporaryFilePath = Directory.GetCurrentDirectory();
-            string s1 = defaultfilePath;
-            s1.Split('\\');
+            temporaryFilePath = Directory.GetCurrentDirectory();
             defaultfilePath = defaultfilePath + "\\";
             defaultfilePath = defaultfilePath + "Default.bellatix";
             forcesFlag = false;

@@ -330,7 +330,7 @@ namespace BELLATIX
         /// <summary>
         /// Utility function to convert to absolute max.
         /// </summary>
-        /// <param name="a">Refaerence Variable.</param>
+        /// <param name="a">Reference variable.</param>
         /// <param name="b">Variable to be compared.</param>
         public static void absmax(ref double a, double b)
         {
@@ -351,14 +351,14 @@ namespace BELLATIX
         {
             try
             {
-                string sEXECurrenPath = System.IO.Path.GetDirectoryName(
+                string sEXECurrentPath = System.IO.Path.GetDirectoryName(
                  System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
                 // Strips the "file:\" prefix left by GetDirectoryName on the CodeBase URI, as in
                 // TstRead_2d.
-                sEXECurrenPath = sEXECurrenPath.Substring(6, (sEXECurrenPath.Length - 6));
+                sEXECurrentPath = sEXECurrentPath.Substring(6, (sEXECurrentPath.Length - 6));
 
                 //  Delete .DAT files from the application folder.
-                foreach (string strFileName in Directory.GetFiles(@sEXECurrenPath))
+                foreach (string strFileName in Directory.GetFiles(sEXECurrentPath))
                 {
                     // Every .DAT file in the application folder is deleted, whatever its name, and
                     // the check ignores case.
@@ -366,9 +366,9 @@ namespace BELLATIX
                 }
                 // t1.cmd is removed from three folders. A failure ends the whole method quietly
                 // through the catch, so later deletes are skipped.
-                File.Delete(PileGroupAnalysisDocuments.teporaryFilePath + "\\t1.cmd");
+                File.Delete(PileGroupAnalysisDocuments.temporaryFilePath + "\\t1.cmd");
                 File.Delete(PileGroupAnalysisDocuments.deleteT1 + "\\t1.cmd");
-                File.Delete(sEXECurrenPath + "\\t1.cmd");
+                File.Delete(sEXECurrentPath + "\\t1.cmd");
             }
             catch (Exception)
             {

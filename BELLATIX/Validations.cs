@@ -18,7 +18,7 @@ namespace BELLATIX
             {
                 // Text that does not parse as a double throws, and the empty catch turns that into
                 // 0, so blank or non-numeric text passes this check.
-                if (Convert.ToBoolean((Convert.ToDouble(obj.Text.ToString())) >= lower) & (Convert.ToBoolean((Convert.ToDouble(obj.Text.ToString())) <= upper)))
+                if ((Convert.ToDouble(obj.Text) >= lower) & (Convert.ToDouble(obj.Text) <= upper))
                 {
                 }
                 else
@@ -47,7 +47,7 @@ namespace BELLATIX
             string temp;
             try
             {
-                if (Convert.ToBoolean((db) >= lower) & (Convert.ToBoolean((db) <= upper)))
+                if ((db >= lower) & (db <= upper))
                 {
                 }
                 else
@@ -75,7 +75,7 @@ namespace BELLATIX
             bool ty = false;
             try
             {
-                int val = string.Compare(str, Convert.ToString(obj.Text));
+                int val = string.Compare(str, obj.Text);
                 if (val != 0)
                 {
                     ty = true;
@@ -204,7 +204,7 @@ namespace BELLATIX
             try{
             int value = 0;
             string strObject;
-            strObject = Convert.ToString(obj.Text);
+            strObject = obj.Text;
             for (int i = 0; i < strObject.Length; i++)
             {
                 // The && binds tighter than ||, so this reads as digit-or-period.
@@ -239,7 +239,7 @@ namespace BELLATIX
         public static int checkDigitsAfterDecimal(System.Windows.Controls.TextBox obj)
         {
             string str;
-            str = Convert.ToString(obj.Text);
+            str = obj.Text;
             string[] tok = str.Split('.');
             int value = 0;
             // Text with no '.' gives a single token and no digits after a period.
@@ -282,7 +282,7 @@ namespace BELLATIX
                     // count to block a second period.
                     for (i = 0; i < (obj.Text).Length; i++)
                     {
-                        if ((Convert.ToString(obj.Text[i])) == ".")
+                        if (obj.Text[i] == '.')
                         {
                             value = value + 1;
                         }
@@ -309,7 +309,7 @@ namespace BELLATIX
                 // Same count as the WPF overload, for a Windows Forms box.
                 for (i = 0; i < (obj.Text).Length; i++)
                 {
-                    if ((Convert.ToString(obj.Text[i])) == ".")
+                    if (obj.Text[i] == '.')
                     {
                         value = value + 1;
                     }
@@ -889,7 +889,6 @@ namespace BELLATIX
             string strVal = String.Empty;
             if (val >= 0)
             {
-                strVal = "";
                 if (val == 0)
                 {
                     double temp = 0;
@@ -901,23 +900,19 @@ namespace BELLATIX
                 }
                 else if (val < 1)
                 {
-                    double temp = Math.Round(val, 5);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 5).ToString();
                 }
                 else if (val < 10)
                 {
-                    double temp = Math.Round(val, 4);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 4).ToString();
                 }
                 else if (val < 999)
                 {
-                    double temp = Math.Round(val, 3);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 3).ToString();
                 }
                 else if (val < 999999)
                 {
-                    double temp = Math.Round(val, 2);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 2).ToString();
                 }
                 else
                 {
@@ -939,18 +934,15 @@ namespace BELLATIX
                 }
                 else if (Math.Abs(val) < 1)
                 {
-                    double temp = Math.Round(val, 5);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 5).ToString();
                 }
                 else if (Math.Abs(val) < 10)
                 {
-                    double temp = Math.Round(val, 4);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 4).ToString();
                 }
                 else if (Math.Abs(val) < 999)
                 {
-                    double temp = Math.Round(val, 3);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 3).ToString();
                 }
                 else if (Math.Abs(val) < 999999)
                 {
@@ -975,7 +967,6 @@ namespace BELLATIX
             string strVal = String.Empty;
             if (val >= 0)
             {
-                strVal = "";
                 if (val == 0)
                 {
                     double temp = 0;
@@ -987,23 +978,19 @@ namespace BELLATIX
                 }
                 else if (val < 1)
                 {
-                    double temp = Math.Round(val, 3);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 3).ToString();
                 }
                 else if (val < 10)
                 {
-                    double temp = Math.Round(val, 2);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 2).ToString();
                 }
                 else if (val < 999)
                 {
-                    double temp = Math.Round(val, 1);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 1).ToString();
                 }
                 else if (val < 999999)
                 {
-                    double temp = Math.Round(val, 0);
-                    strVal = temp.ToString();
+                    strVal = Math.Round(val, 0).ToString();
                 }
                 else
                 {
@@ -1066,32 +1053,32 @@ namespace BELLATIX
         /// <returns></returns>
         public static double RFDV(double val)
         {
-            double strVal = 0;
+            double rounded = 0;
             if (val >= 0)
             {
                 if (val < 0.001)
                 {
-                    strVal = Convert.ToDouble(String.Format("{0:E2}", val));
+                    rounded = Convert.ToDouble(String.Format("{0:E2}", val));
                 }
                 else if (val < 1)
                 {
-                    strVal = Math.Round(val, 3);
+                    rounded = Math.Round(val, 3);
                 }
                 else if (val < 10)
                 {
-                    strVal = Math.Round(val, 2);
+                    rounded = Math.Round(val, 2);
                 }
                 else if (val < 999)
                 {
-                    strVal = Math.Round(val, 1);
+                    rounded = Math.Round(val, 1);
                 }
                 else if (val < 999999)
                 {
-                    strVal = Math.Round(val, 0);
+                    rounded = Math.Round(val, 0);
                 }
                 else
                 {
-                    strVal = Convert.ToDouble(String.Format("{0:E2}", val));
+                    rounded = Convert.ToDouble(String.Format("{0:E2}", val));
                 }
             }
             else
@@ -1132,10 +1119,10 @@ namespace BELLATIX
                 }
                 if (strTemp.Length > 0)
                 {
-                    strVal = Convert.ToDouble(strTemp);
+                    rounded = Convert.ToDouble(strTemp);
                 }
             }
-            return strVal;
+            return rounded;
         }
 
         /// <summary>

@@ -117,28 +117,20 @@ namespace BELLATIX
         /// </summary>
         private void IntegerValue(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            string test = e.Key.ToString();
-            if (test == "Tab")
+            string key = e.Key.ToString();
+            if (key == "Tab")
             {
                 return;
             }
             for (int i = 0; i < 10; ++i)
             {
-                if (test.Contains("" + "NumPad" + i))
+                if (key.Contains("NumPad" + i))
                 {
                     return;
                 }
             }
-            for (int i = 0; i < 10; ++i)
-            {
-                if (test.Contains("" + "NumPad" + i))
-                {
-                    return;
-                }
-
-            }
-            KeyConverter value = new KeyConverter();
-            char keyvalue = value.ConvertToString(e.Key)[0];
+            KeyConverter keyConverter = new KeyConverter();
+            char keyvalue = keyConverter.ConvertToString(e.Key)[0];
             if (keyvalue >= '0' && keyvalue <= '9')
             {
                 return;
@@ -153,49 +145,49 @@ namespace BELLATIX
         private void FloatValue(object sender, System.Windows.Input.KeyEventArgs e)
         {
            
-            string test = e.Key.ToString();
-            int val = Validations.countdecimal(sender as System.Windows.Controls.TextBox);
-            if (val >= 1)
+            string key = e.Key.ToString();
+            int periods = Validations.countdecimal(sender as System.Windows.Controls.TextBox);
+            if (periods >= 1)
             {
-                int val2 = Validations.checkDigitsAfterDecimal(sender as System.Windows.Controls.TextBox);
-                if (val2 == 3 && test != "Tab")
+                int decimals = Validations.checkDigitsAfterDecimal(sender as System.Windows.Controls.TextBox);
+                if (decimals == 3 && key != "Tab")
                 {
                     e.Handled = true;
                     return;
                 }
             }
-             if (val >= 1)
+             if (periods >= 1)
                 {
-                    if (test == "Decimal" || test == "OemPeriod")
+                    if (key == "Decimal" || key == "OemPeriod")
                     {
                         e.Handled = true;
                         return;
                     }
                 }
-                if (test == "Tab")
+                if (key == "Tab")
                 {
                     return;
                 }
 
-                if (test == "Decimal")
+                if (key == "Decimal")
                 {
                     return;
                 }
                 for (int i = 0; i < 10; ++i)
                 {
-                    if (test.Contains("" + "NumPad" + i))
+                    if (key.Contains("NumPad" + i))
                     {
                         return;
                     }
                 }
-                KeyConverter value = new KeyConverter();
-                char keyvalue = value.ConvertToString(e.Key)[0];
+                KeyConverter keyConverter = new KeyConverter();
+                char keyvalue = keyConverter.ConvertToString(e.Key)[0];
                 if (keyvalue >= '0' && keyvalue <= '9')
                 {
                     return;
                 }
                 // The main keyboard's period passes; a second one was refused above.
-                if (test == "OemPeriod")
+                if (key == "OemPeriod")
                 {
                     return;
                 }
@@ -208,26 +200,26 @@ namespace BELLATIX
         {
             // Each focus loss overwrites checkedit with the result for this field alone, so the
             // last field left decides the flag.
-            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, System.Convert.ToString(m_PileGroupAnalysisDocuments.pile.jobID));
+            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, m_PileGroupAnalysisDocuments.pile.jobID);
 
         }
 
 
         private void pile_id_LostFocus(object sender, RoutedEventArgs e)
         {
-            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, System.Convert.ToString(m_PileGroupAnalysisDocuments.pile.pileID));
+            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, m_PileGroupAnalysisDocuments.pile.pileID);
 
         }
 
         private void jobDiscription_LostFocus(object sender, RoutedEventArgs e)
         {
-            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, System.Convert.ToString(m_PileGroupAnalysisDocuments.pile.jobdiscription));
+            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, m_PileGroupAnalysisDocuments.pile.jobdiscription);
 
         }
 
         private void designedBy_LostFocus(object sender, RoutedEventArgs e)
         {
-            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, System.Convert.ToString(m_PileGroupAnalysisDocuments.pile.designedBy));
+            PileGroupAnalysisDocuments.checkedit = Validations.focusCalled(sender as System.Windows.Controls.TextBox, m_PileGroupAnalysisDocuments.pile.designedBy);
 
         }
     }

@@ -502,26 +502,18 @@ namespace BELLATIX
         /// </summary>
         private void IntegerValue(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            string test = e.Key.ToString();
+            string key = e.Key.ToString();
             for (int i = 0; i < 10; ++i)
             {
-                if (test.Contains("" + "NumPad" + i))
+                if (key.Contains("NumPad" + i))
                 {
                     return;
                 }
             }
-            for (int i = 0; i < 10; ++i)
-            {
-                if (test.Contains("" + "NumPad" + i))
-                {
-                    return;
-                }
-
-            }
-            KeyConverter value = new KeyConverter();
+            KeyConverter keyConverter = new KeyConverter();
             // Uses the first character of the key's display name. Key names that begin with a
             // digit pass as digits.
-            char keyvalue = value.ConvertToString(e.Key)[0];
+            char keyvalue = keyConverter.ConvertToString(e.Key)[0];
             if (keyvalue >= '0' && keyvalue <= '9')
             {
                 return;
@@ -535,50 +527,50 @@ namespace BELLATIX
         /// </summary>
         private void FloatValue(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            string test = e.Key.ToString(); if (test == "Tab")
+            string key = e.Key.ToString(); if (key == "Tab")
             {
                 return;
             }
-            int val = Validations.countdecimal(sender as System.Windows.Controls.TextBox);
+            int periods = Validations.countdecimal(sender as System.Windows.Controls.TextBox);
 
-            if (val >= 1)
+            if (periods >= 1)
             {
-                int val2 = Validations.checkDigitsAfterDecimal(sender as System.Windows.Controls.TextBox);
-                if (val2 == 3)
+                int decimals = Validations.checkDigitsAfterDecimal(sender as System.Windows.Controls.TextBox);
+                if (decimals == 3)
                 {
                     e.Handled = true;
                     return;
                 }
             }
             // A decimal point is refused when the text already has one.
-            if (val >= 1)
+            if (periods >= 1)
             {
-                if (test == "Decimal" || test == "OemPeriod")
+                if (key == "Decimal" || key == "OemPeriod")
                 {
                     e.Handled = true;
                     return;
                 }
             }
 
-            if (test == "Decimal")
+            if (key == "Decimal")
             {
                 return;
             }
             for (int i = 0; i < 10; ++i)
             {
-                if (test.Contains("" + "NumPad" + i))
+                if (key.Contains("NumPad" + i))
                 {
                     return;
                 }
             }
-            KeyConverter value = new KeyConverter();
-            char keyvalue = value.ConvertToString(e.Key)[0];
+            KeyConverter keyConverter = new KeyConverter();
+            char keyvalue = keyConverter.ConvertToString(e.Key)[0];
             if (keyvalue >= '0' && keyvalue <= '9')
             {
                 return;
             }
             // The main keyboard's period passes; a second one was refused above.
-            if (test == "OemPeriod")
+            if (key == "OemPeriod")
             {
                 return;
             }

@@ -246,10 +246,6 @@ namespace BELLATIX
                                     // display units.
                                     lowerValue = -3.141906812855152 / m_PileGroupAnalysisDocuments.Conv1;
                                     maximumValue = 3.141906812855152 / m_PileGroupAnalysisDocuments.Conv1;
-                                    // These two calls discard their results. The comparison below
-                                    // calls RFDV again.
-                                    Validations.RFDV(lowerValue);
-                                    Validations.RFDV(maximumValue);
                                     
 
                                     if (Convert.ToDouble(grid[5, x].Value) < Validations.RFDV(lowerValue) || Convert.ToDouble(grid[5, x].Value) > Validations.RFDV(maximumValue))
@@ -298,8 +294,6 @@ namespace BELLATIX
 
                                     lowerValue = 0;
                                     maximumValue = 1;
-                                    Validations.RFDV(lowerValue);
-                                    Validations.RFDV(maximumValue);
                                     
                                     
                                     
@@ -394,8 +388,8 @@ namespace BELLATIX
                 // TO CONVERT HOST CONTROL INTO C# CONTROL
                 grid = FindName("gridView") as DataGridView;
 
-                    // CALL THE GRID APPEARNCE METHOD
-                    GridAppearence();
+                    // CALL THE GRID APPEARANCE METHOD
+                    GridAppearance();
                 
                     // Pile coordinates and lengths are read from the shared instance at load time.
                     m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
@@ -452,7 +446,7 @@ namespace BELLATIX
         /// Column order is fixed: No, X, Y, Z, Length, Bearing, Batter. The indexes 1 to 6 used by
         /// OK and Window_Loaded depend on it.
         /// </summary>
-        public void GridAppearence()
+        public void GridAppearance()
         {
             m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
 

@@ -42,9 +42,9 @@ namespace BELLATIX
                 // use Conv10 squared, inertias use Conv10 to the fourth, and modulus uses Conv4 /
                 // Conv5^2. If Conv10 is 0.3048, one unit of length squared stores as 0.0929 and
                 // one to the fourth as 0.00863.
-                double psftoMNm2 = m_PileGroupAnalysisDocuments.Conv4 / m_PileGroupAnalysisDocuments.Conv5 / m_PileGroupAnalysisDocuments.Conv5;
-                double l4toM4 = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m^4
-                double l2toM2 = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m2
+                double modulusConv = m_PileGroupAnalysisDocuments.Conv4 / m_PileGroupAnalysisDocuments.Conv5 / m_PileGroupAnalysisDocuments.Conv5;
+                double inertiaConv = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m^4
+                double areaConv = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m2
                 //////// validation for the number of piles must be between 3 and 99
                 if (!Validations.TextBoxValidation(this.NumberOfPiles, 3, 99)) { return; }
                 ///////// validation for the pile_width
@@ -55,17 +55,17 @@ namespace BELLATIX
                 //////// validation for the pile_perimeter
                 if (!Validations.TextBoxValidation(this.perimeter, 6 / m_PileGroupAnalysisDocuments.Conv10, 10000 / m_PileGroupAnalysisDocuments.Conv10)) { return; }
                 //////// validation for the pile_Area
-                if (!Validations.TextBoxValidation(this.shaftarea, (6 / l2toM2), (10000 / l2toM2))) { return; }
+                if (!Validations.TextBoxValidation(this.shaftarea, (6 / areaConv), (10000 / areaConv))) { return; }
                 //////// validation for the pile_point
-                if (!Validations.TextBoxValidation(this.pointarea, 6 / l2toM2, 10000 / l2toM2)) { return; }
+                if (!Validations.TextBoxValidation(this.pointarea, 6 / areaConv, 10000 / areaConv)) { return; }
                 ////////////////validation for the E Modulus
-                if (!Validations.TextBoxValidation(this.modulusE, (1000000 / psftoMNm2), (100000000 / psftoMNm2))) { return; }
+                if (!Validations.TextBoxValidation(this.modulusE, (1000000 / modulusConv), (100000000 / modulusConv))) { return; }
                 //////// validation for the inertiaX
-                if (!Validations.TextBoxValidation(this.inertiaIx, 10 / l4toM4, 100000000 / l4toM4)) { return; }
+                if (!Validations.TextBoxValidation(this.inertiaIx, 10 / inertiaConv, 100000000 / inertiaConv)) { return; }
                 ////////////validation for the inertiaY
-                if (!Validations.TextBoxValidation(this.InertiaIy, 10 / l4toM4, 100000000 / l4toM4)) { return; }
+                if (!Validations.TextBoxValidation(this.InertiaIy, 10 / inertiaConv, 100000000 / inertiaConv)) { return; }
                 ////////////// validation for the torsional J
-                if (!Validations.TextBoxValidation(this.TorsionJ, 0.01 / l4toM4, (100000000 / l4toM4))) { return; }
+                if (!Validations.TextBoxValidation(this.TorsionJ, 0.01 / inertiaConv, (100000000 / inertiaConv))) { return; }
                 /////////// validation for the vertical group reduction factor
                 if (!Validations.TextBoxValidation(this.VertGroupfactor, 1, 5)) { return; }
                 // Validation for Lateral Group Reduction Factors.
@@ -76,8 +76,8 @@ namespace BELLATIX
                 m_PileGroupAnalysisDocuments.pile.numpiles = Convert.ToInt32(this.NumberOfPiles.Text);
                 // The fixity boxes store the item text, "Y" or "N", without a range check.
                 // Whatever Text holds is saved.
-                m_PileGroupAnalysisDocuments.pile.fixed_top = Convert.ToString(this.pilefixedattop.Text);
-                m_PileGroupAnalysisDocuments.pile.fixed_bot = Convert.ToString(this.fixedatbottam.Text);
+                m_PileGroupAnalysisDocuments.pile.fixed_top = this.pilefixedattop.Text;
+                m_PileGroupAnalysisDocuments.pile.fixed_bot = this.fixedatbottam.Text;
                 m_PileGroupAnalysisDocuments.pile.pile_width = Convert.ToDouble(this.pilewidth.Text) * m_PileGroupAnalysisDocuments.Conv10;
                 if (piledepth.Text.Length != 0)
                 {
@@ -85,12 +85,12 @@ namespace BELLATIX
                 }
                 else { m_PileGroupAnalysisDocuments.pile.pile_depth = 0.0; }
                 m_PileGroupAnalysisDocuments.pile.pile_perimeter = Convert.ToDouble(this.perimeter.Text) * m_PileGroupAnalysisDocuments.Conv10;
-                m_PileGroupAnalysisDocuments.pile.pile_area = Convert.ToDouble(this.shaftarea.Text) * l2toM2;
-                m_PileGroupAnalysisDocuments.pile.area_point = Convert.ToDouble(this.pointarea.Text) * l2toM2;
-                m_PileGroupAnalysisDocuments.pile.pile_emod = Convert.ToDouble(this.modulusE.Text) * psftoMNm2;
-                m_PileGroupAnalysisDocuments.pile.pile_ix = Convert.ToDouble(this.inertiaIx.Text) * l4toM4;
-                m_PileGroupAnalysisDocuments.pile.pile_iy = Convert.ToDouble(this.InertiaIy.Text) * l4toM4;
-                m_PileGroupAnalysisDocuments.pile.pile_j = Convert.ToDouble(this.TorsionJ.Text) * l4toM4;
+                m_PileGroupAnalysisDocuments.pile.pile_area = Convert.ToDouble(this.shaftarea.Text) * areaConv;
+                m_PileGroupAnalysisDocuments.pile.area_point = Convert.ToDouble(this.pointarea.Text) * areaConv;
+                m_PileGroupAnalysisDocuments.pile.pile_emod = Convert.ToDouble(this.modulusE.Text) * modulusConv;
+                m_PileGroupAnalysisDocuments.pile.pile_ix = Convert.ToDouble(this.inertiaIx.Text) * inertiaConv;
+                m_PileGroupAnalysisDocuments.pile.pile_iy = Convert.ToDouble(this.InertiaIy.Text) * inertiaConv;
+                m_PileGroupAnalysisDocuments.pile.pile_j = Convert.ToDouble(this.TorsionJ.Text) * inertiaConv;
                 m_PileGroupAnalysisDocuments.pile.vert_reduct_fact = Convert.ToDouble(this.VertGroupfactor.Text);
                 m_PileGroupAnalysisDocuments.pile.lateral_reduct_fact = Convert.ToDouble(this.latgroupgactor.Text);
                 // The edit flag is raised before the pile arrays are trimmed. If an exception
@@ -129,65 +129,53 @@ namespace BELLATIX
             {
                 // These factors must match the ones used in OK, so that a value loaded and saved
                 // without editing returns unchanged.
-                double psftoMNm2 = m_PileGroupAnalysisDocuments.Conv4 / m_PileGroupAnalysisDocuments.Conv5 / m_PileGroupAnalysisDocuments.Conv5;
-                double l4toM4 = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m^4
-                double l2toM2 = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m2
-                // The label reads as the length abbreviation with a square, despite the "l1toM1"
-                // name. It is used for both area boxes.
-                string l1toM1 = m_PileGroupAnalysisDocuments.ABBR10 + "^2";
-                string psftoMNm21 = m_PileGroupAnalysisDocuments.ABBR4 + "/" + m_PileGroupAnalysisDocuments.ABBR5 + "^2";
-                string l4toM41 = m_PileGroupAnalysisDocuments.ABBR10 + "^4";
+                double modulusConv = m_PileGroupAnalysisDocuments.Conv4 / m_PileGroupAnalysisDocuments.Conv5 / m_PileGroupAnalysisDocuments.Conv5;
+                double inertiaConv = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m^4
+                double areaConv = m_PileGroupAnalysisDocuments.Conv10 * m_PileGroupAnalysisDocuments.Conv10; // m2
+                // The area label is used for both area boxes.
+                string areaUnitText = m_PileGroupAnalysisDocuments.ABBR10 + "^2";
+                string modulusUnitText = m_PileGroupAnalysisDocuments.ABBR4 + "/" + m_PileGroupAnalysisDocuments.ABBR5 + "^2";
+                string inertiaUnitText = m_PileGroupAnalysisDocuments.ABBR10 + "^4";
                 this.widthUnit.Content = m_PileGroupAnalysisDocuments.ABBR10;
                 this.depthunit.Content = m_PileGroupAnalysisDocuments.ABBR10;
                 this.perimeterunit.Content = m_PileGroupAnalysisDocuments.ABBR10;
-                this.shaftareaunit.Content = l1toM1;
-                this.Pointareaunit.Content = l1toM1;
-                this.ModulusUnit.Content = psftoMNm21;
-                this.IxUnit.Content = l4toM41;
-                this.IyUnit.Content = l4toM41;
-                this.torsionUnit.Content = l4toM41;
+                this.shaftareaunit.Content = areaUnitText;
+                this.Pointareaunit.Content = areaUnitText;
+                this.ModulusUnit.Content = modulusUnitText;
+                this.IxUnit.Content = inertiaUnitText;
+                this.IyUnit.Content = inertiaUnitText;
+                this.torsionUnit.Content = inertiaUnitText;
                 NumberOfPiles.Text = Convert.ToString(m_PileGroupAnalysisDocuments.pile.numpiles);
-                pilefixedattop.Text = Convert.ToString(m_PileGroupAnalysisDocuments.pile.fixed_top);
-                fixedatbottam.Text = Convert.ToString(m_PileGroupAnalysisDocuments.pile.fixed_bot);
+                pilefixedattop.Text = m_PileGroupAnalysisDocuments.pile.fixed_top;
+                fixedatbottam.Text = m_PileGroupAnalysisDocuments.pile.fixed_bot;
                 double solution = 0;
                 // Each stored value is divided by the same factor OK multiplies by, so the box
                 // shows the chosen units. The reduction factors are unitless and are shown as
                 // stored.
                 solution = (m_PileGroupAnalysisDocuments.pile.pile_width) / (m_PileGroupAnalysisDocuments.Conv10);
                 pilewidth.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
                 solution = (m_PileGroupAnalysisDocuments.pile.pile_depth) / (m_PileGroupAnalysisDocuments.Conv10);
                 // A stored depth of 0.0, the value saved for an empty box, is shown as formatted
                 // zero rather than left empty.
                 piledepth.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
                 solution = (m_PileGroupAnalysisDocuments.pile.pile_perimeter) / (m_PileGroupAnalysisDocuments.Conv10);
                 perimeter.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
-                solution = (m_PileGroupAnalysisDocuments.pile.pile_area) / (l2toM2);
+                solution = (m_PileGroupAnalysisDocuments.pile.pile_area) / (areaConv);
                 shaftarea.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
-                solution = m_PileGroupAnalysisDocuments.pile.area_point / (l2toM2);
+                solution = m_PileGroupAnalysisDocuments.pile.area_point / (areaConv);
                 pointarea.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
-                solution = m_PileGroupAnalysisDocuments.pile.pile_emod / psftoMNm2;
+                solution = m_PileGroupAnalysisDocuments.pile.pile_emod / modulusConv;
                 modulusE.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
-                solution = m_PileGroupAnalysisDocuments.pile.pile_ix / (l4toM4);
+                solution = m_PileGroupAnalysisDocuments.pile.pile_ix / (inertiaConv);
                 inertiaIx.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
-                solution = m_PileGroupAnalysisDocuments.pile.pile_iy / (l4toM4);
+                solution = m_PileGroupAnalysisDocuments.pile.pile_iy / (inertiaConv);
                 InertiaIy.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
-                solution = m_PileGroupAnalysisDocuments.pile.pile_j / (l4toM4);
+                solution = m_PileGroupAnalysisDocuments.pile.pile_j / (inertiaConv);
                 TorsionJ.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
                 solution = m_PileGroupAnalysisDocuments.pile.vert_reduct_fact;
                 VertGroupfactor.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
                 solution = m_PileGroupAnalysisDocuments.pile.lateral_reduct_fact;
                 latgroupgactor.Text = Validations.DisplayFormatDoubleValue(solution);
-                solution = 0;
                 // This switches the shared drawing panel to the geometry picture once. The other
                 // picture flags are cleared before the repaint so only geometry is drawn, and
                 // nothing repaints while the flag is already set.

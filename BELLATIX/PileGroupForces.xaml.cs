@@ -60,7 +60,7 @@ namespace BELLATIX
                 if (!Validations.TextBoxValidationFormat(momentMZ)) return;
 
                 m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
-                double Conv = m_PileGroupAnalysisDocuments.Conv2 * m_PileGroupAnalysisDocuments.Conv0;
+                double momentConv = m_PileGroupAnalysisDocuments.Conv2 * m_PileGroupAnalysisDocuments.Conv0;
                 
 
             // rangesnew must run before the range checks because it recomputes maxX, maxY and
@@ -101,15 +101,15 @@ namespace BELLATIX
                 else
                     m_PileGroupAnalysisDocuments.pile.forces[2] = 0;
                 if (momentMX.Text.Length > 0)
-                    m_PileGroupAnalysisDocuments.pile.forces[3] = Convert.ToDouble(momentMX.Text) * Conv;
+                    m_PileGroupAnalysisDocuments.pile.forces[3] = Convert.ToDouble(momentMX.Text) * momentConv;
                 else
                     m_PileGroupAnalysisDocuments.pile.forces[3] = 0;
                 if (momentMY.Text.Length > 0)
-                    m_PileGroupAnalysisDocuments.pile.forces[4] = Convert.ToDouble(momentMY.Text) * Conv;
+                    m_PileGroupAnalysisDocuments.pile.forces[4] = Convert.ToDouble(momentMY.Text) * momentConv;
                 else
                     m_PileGroupAnalysisDocuments.pile.forces[4] = 0;
                 if (momentMZ.Text.Length > 0)
-                    m_PileGroupAnalysisDocuments.pile.forces[5] = Convert.ToDouble(momentMZ.Text) * Conv;
+                    m_PileGroupAnalysisDocuments.pile.forces[5] = Convert.ToDouble(momentMZ.Text) * momentConv;
                 else
                     m_PileGroupAnalysisDocuments.pile.forces[5] = 0;
 
@@ -145,7 +145,7 @@ namespace BELLATIX
                 m_PileGroupAnalysisDocuments = PileGroupAnalysisDocuments.Instance;
 
                 // Moments are shown in force-length units, such as ABBR2-ABBR0.
-                double Conv = m_PileGroupAnalysisDocuments.Conv0 * m_PileGroupAnalysisDocuments.Conv2;
+                double momentConv = m_PileGroupAnalysisDocuments.Conv0 * m_PileGroupAnalysisDocuments.Conv2;
                 string momentabbreviation;
                 momentabbreviation = m_PileGroupAnalysisDocuments.ABBR2 + "-" + m_PileGroupAnalysisDocuments.ABBR0;
                 Xunit.Content = m_PileGroupAnalysisDocuments.ABBR0;
@@ -170,9 +170,9 @@ namespace BELLATIX
                 loadPX.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[0] / m_PileGroupAnalysisDocuments.Conv2);
                 loadPY.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[1] / m_PileGroupAnalysisDocuments.Conv2);
                 loadPZ.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[2] / m_PileGroupAnalysisDocuments.Conv2);
-                momentMX.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[3] / Conv);
-                momentMY.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[4] / Conv);
-                momentMZ.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[5] / Conv);
+                momentMX.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[3] / momentConv);
+                momentMY.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[4] / momentConv);
+                momentMZ.Text = Validations.DisplayFormatDoubleValue(m_PileGroupAnalysisDocuments.pile.forces[5] / momentConv);
                 rangesnew();
 
                 // The drawing panel is refreshed only the first time this dialog loads.
@@ -309,10 +309,10 @@ namespace BELLATIX
                     m_PileGroupAnalysisDocuments.pile.force_cg[0] = maxxx / 4;
             }
 
-            double Dh = m_PileGroupAnalysisDocuments.pile.force_cg[1] / m_PileGroupAnalysisDocuments.Conv0;
+            double cgY = m_PileGroupAnalysisDocuments.pile.force_cg[1] / m_PileGroupAnalysisDocuments.Conv0;
 
             // The Y centre is reset to maxy when it lies outside the range maxy to maxy + 10.
-            if (Dh > (m_PileGroupAnalysisDocuments.maxy + 10 )|| Dh < m_PileGroupAnalysisDocuments.maxy)	// in the case of axiz
+            if (cgY > (m_PileGroupAnalysisDocuments.maxy + 10 )|| cgY < m_PileGroupAnalysisDocuments.maxy)	// in the case of axiz
             {
 
                 m_PileGroupAnalysisDocuments.pile.force_cg[1] = m_PileGroupAnalysisDocuments.maxy;
@@ -393,19 +393,19 @@ namespace BELLATIX
                     flag = 1;
                 }
             }
-            double midxx = 0.0;
-            double midzz = 0.0;
+            double sumX = 0.0;
+            double sumZ = 0.0;
             if (flag != 1)
             {
                 for (int i = 0; i < m_PileGroupAnalysisDocuments.pile.numpiles; i++)
                 {
-                    midxx += m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i];
-                    midzz += m_PileGroupAnalysisDocuments.pile.pile_xyz[2, i];
+                    sumX += m_PileGroupAnalysisDocuments.pile.pile_xyz[0, i];
+                    sumZ += m_PileGroupAnalysisDocuments.pile.pile_xyz[2, i];
                 }
                 if (m_PileGroupAnalysisDocuments.pile.force_cg[0] == 0)
-                    m_PileGroupAnalysisDocuments.pile.force_cg[0] = midxx / m_PileGroupAnalysisDocuments.pile.numpiles;
+                    m_PileGroupAnalysisDocuments.pile.force_cg[0] = sumX / m_PileGroupAnalysisDocuments.pile.numpiles;
                 if (m_PileGroupAnalysisDocuments.pile.force_cg[2] == 0)
-                    m_PileGroupAnalysisDocuments.pile.force_cg[2] = midzz / m_PileGroupAnalysisDocuments.pile.numpiles;
+                    m_PileGroupAnalysisDocuments.pile.force_cg[2] = sumZ / m_PileGroupAnalysisDocuments.pile.numpiles;
 
             }
 

@@ -85,7 +85,6 @@ namespace BELLATIX
         private bool InputUnitWriter(ref Error error)
         {
             short[] unitVal = m_PileGroupAnalysisDocuments.Com.units;
-            int j = 0;
             WriteHeader(InputDataGroup.UNITS);
 
             for (int i = 0; i < unitVal.Length; i++)
@@ -97,11 +96,9 @@ namespace BELLATIX
                 {
                     break;
                 }
-                // j always equals i here, so each unit label is picked by its position in the
-                // units array. A code with no matching case is written as an empty value, for
-                // example "name = ".
-                WriteValue<string>(InputDataHeader.strInputUnits[j], GetUnitStringLength(m_PileGroupAnalysisDocuments.Com.units[i]));
-                j++;
+                // Each unit label is picked by its position in the units array. A code with no
+                // matching case is written as an empty value, for example "name = ".
+                WriteValue<string>(InputDataHeader.strInputUnits[i], GetUnitAbbreviation(m_PileGroupAnalysisDocuments.Com.units[i]));
             }
             return true;
         }
@@ -187,7 +184,7 @@ namespace BELLATIX
             WriteHeader(InputDataGroup.PILELOCATION);
 
             int inputTag = 1;
-            int ijk, i = 0;
+            int pile, row = 0;
             // Three passes over rows 0, 1 and 2 of pile_xyz. All piles' first coordinate is
             // written, then all second, then all third, every line under the same label. With 2
             // piles this gives 6 lines, ordered x0, x1, y0, y1, z0, z1.
@@ -196,12 +193,12 @@ namespace BELLATIX
 
                 // Relies on numpiles not exceeding the second dimension of pile_xyz. A numpiles of
                 // zero or less writes no coordinate lines.
-                for (ijk = 0; ijk < pilegroupanalysisdoc.pile.numpiles; ijk++)
+                for (pile = 0; pile < pilegroupanalysisdoc.pile.numpiles; pile++)
                 {
-                    WritePileLocationData<double>(PilelocationENUM.pile_XYZdata, pilegroupanalysisdoc.pile.pile_xyz[i, ijk]);
+                    WritePileLocationData<double>(PilelocationENUM.pile_XYZdata, pilegroupanalysisdoc.pile.pile_xyz[row, pile]);
                 }
                 inputTag++;
-                i++;
+                row++;
 
             }
 
@@ -230,7 +227,7 @@ namespace BELLATIX
        /// and 8 and 17 both give "kgf", so the text alone does not identify the code. Any code
        /// outside 0 to 21 gives an empty string.
        /// </summary>
-       private string GetUnitStringLength(short value)
+       private string GetUnitAbbreviation(short value)
         {
             switch (value)
             {
@@ -292,7 +289,7 @@ namespace BELLATIX
         }
 
 
-        #region IDispose Function
+        #region IDisposable Function
         /// <summary>
         /// Close the handles for the file we opened.
         /// </summary>
@@ -310,7 +307,7 @@ namespace BELLATIX
             m_readerWriter = null;
             base.Dispose(disposing);
         }
-        #endregion IDispose Function
+        #endregion IDisposable Function
 
         private void WritePileInformationData<T>(PileInformationData pileinformationdata, T value)
         {
